@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class csEmotionDestroy : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Destroys the object at once; _Timer is accepted but not passed to Destroy.
+	/// </summary>
+	public static void DestroyObject( GameObject Destroy_ , float _Timer = 1.0f )
+	{
+		Destroy( Destroy_ );
+	}
+
+
+}

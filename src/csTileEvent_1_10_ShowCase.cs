@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Glass cabinet that only plays a sound and shows a fixed message.
+/// </summary>
+public class csTileEvent_1_10_ShowCase : csEventObjectBase
+{ 
+  // 액션 이벤트.
+  public override void Listener (string _tag = "", Dictionary<string, string> _info = null)
+  {
+    base.Listener (_tag, _info);
+    if (_tag == "ACTION") {
+      csBGMManager.PlayEffect("sound_1_65_glass_cabinet");
+      this.mPlayController.ShowMessagePopup(LO.String("text_1_10_2"), this, "Not");
+    }
+  } 
+}
