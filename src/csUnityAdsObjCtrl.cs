@@ -27,4 +27,6 @@ public class csUnityAdsObjCtrl : MonoBehaviour
 		// The object name is passed so the controller can tell which button asked for the ad.
 		csUnityAdsController.GetInstance().ShowAds(this.name, rewardItemName, rewardItemCnt, adType);
 	}
+	public void InactivateButton(int _seconds) { enabled = false; Invoke("ActivateButton", _seconds); }
+	public void ActivateButton() { enabled = true; }
 }

@@ -35,9 +35,15 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by game code that the engine called; Unity logs them and goes on.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 
-		/// <summary>Empties the scene and all timers, as a fresh start of the player.</summary>
+		/// <summary>Empties the scene and all timers, as a fresh start of the player: every object so far
+		/// compares equal to null, so the game's singletons are made anew.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in Scene.Objects)
+			{
+				go.mDestroyed = true;
+				foreach (Component c in go.mComponents) c.mDestroyed = true;
+			}
 			Scene.Objects.Clear();
 			sInvokes.Clear();
 			sCoroutines.Clear();

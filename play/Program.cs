@@ -1,0 +1,243 @@
+// The start: `dotnet run --project play -- [Demian|Priscilla|Sue] [F_R]`. It does Unity's part: builds the
+// play scene (PlayScene), then reads commands from standard input, one a line (the player's fingers and what
+// a scene wires in Unity's inspector), runs the engine loop between them and prints the screen as text.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class PlayConsole
+{
+	public csPlayGameController mPlay;
+	public bool mQuit;
+	int mPlayedShown;
+
+	public static void Main(string[] _args)
+	{
+		PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+		PlayConsole console = new PlayConsole(_args.Length > 0 ? _args[0] : "Demian", _args.Length > 1 ? _args[1] : "1_1");
+		Console.Write(console.Screen());
+		string line;
+		while (!console.mQuit && (line = Console.ReadLine()) != null)
+		{
+			Console.WriteLine("> " + line);
+			Console.Write(console.Run(line));
+		}
+	}
+
+	public PlayConsole(string _charType, string _room)
+	{
+		// Scene 0 is the title, which is not built here: after Application.LoadLevel(0) there is no player.
+		Application.LoadLevelHandler = _level => { };
+		mPlayedShown = AudioController.Played.Count;
+		mPlay = PlayScene.Build(_charType, _room);
+	}
+
+	csCharacterController Player()
+	{
+		return mPlay == null ? null : mPlay.mPlayerObject.GetComponent<csCharacterController>();
+	}
+
+	/// <summary>Runs one command, lets the game settle (0.5 s of game time, or S for `wait S`) and
+	/// returns the screen.</summary>
+	public string Run(string _line)
+	{
+		string[] words = _line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return string.Empty;
+		float settle = 0.5f;
+		string error = string.Empty;
+		try
+		{
+			switch (words[0])
+			{
+				case "key": Player()?.KeyPadMove(words[1]); break;
+				case "act": Act(words[1]); break;
+				case "item":
+					Object.FindObjectsOfType<csInventoryButtonItem>().First(b => b.mControllerListener == mPlay && b.mCurrentIndex == words[1]).ButtonAction();
+					break;
+				case "click": mPlay.GetTopPopup().mButtonList[int.Parse(words[1])].ButtonAction(); break;
+				case "wait": settle = float.Parse(words[1], CultureInfo.InvariantCulture); break;
+				case "look": settle = 0f; break;
+				case "send": Send(words); break;
+				case "add": Add(words); break;
+				case "app":
+					foreach (GameObject go in Scene.Objects.ToArray())
+						go.SendMessage("OnApplication" + char.ToUpper(words[1][0]) + words[1].Substring(1), true);
+					break;
+				case "quit": mQuit = true; return string.Empty;
+				default: return "unknown command: " + words[0] + "\n";
+			}
+		}
+		catch (Exception e)
+		{
+			error = "error: " + (e is TargetInvocationException ? e.InnerException : e).Message + "\n";
+		}
+		EngineLoop.Run(settle);
+		return error + Screen();
+	}
+
+	/// <summary>An object by name (active first, then inactive), else the object holding a component of
+	/// that type name ("csTileEvent_1_1_Door").</summary>
+	static GameObject FindObject(string _name)
+	{
+		return GameObject.Find(_name) ?? Scene.Objects.FirstOrDefault(o => o.name == _name)
+			?? Scene.Objects.FirstOrDefault(o => o.GetComponent(_name) != null)
+			?? throw new ArgumentException("no object " + _name);
+	}
+
+	/// <summary>Puts the player on a free tile beside NAME's tile, facing it, and steps toward it.</summary>
+	void Act(string _name)
+	{
+		Transform target = FindObject(_name).transform;
+		Vector3 local = target.position - mPlay.mCurrentMapObject.transform.position;
+		int x = Mathf.RoundToInt(local.x), y = Mathf.RoundToInt(-local.y);
+		csTileController tiles = mPlay.mCurrentMapObject.GetComponent<csTileController>();
+		string[] dirs = { "UP", "DOWN", "LEFT", "RIGHT" };
+		int[] dx = { 0, 0, 1, -1 }, dy = { 1, -1, 0, 0 };
+		for (int i = 0; i < dirs.Length; i++)
+		{
+			GameObject tile = tiles.GetTile(x + dx[i], y + dy[i]);
+			if (tile != null && tile.GetComponent<csTileInfo>().mEnableMove)
+			{
+				Player().PlaceOnTile(tile, dirs[i]);
+				Player().KeyPadMove(dirs[i]);
+				return;
+			}
+		}
+		throw new ArgumentException("no free tile beside " + _name);
+	}
+
+	/// <summary>`send NAME METHOD [ARG ...]`: the first method of that name on NAME's components that takes
+	/// the arguments; `k=v` pairs make one Dictionary&lt;string,string&gt;, missing ones get their defaults.</summary>
+	static void Send(string[] _words)
+	{
+		GameObject target = FindObject(_words[1]);
+		List<string> args = _words.Skip(3).Where(a => !a.Contains('=')).ToList();
+		Dictionary<string, string> pairs = _words.Skip(3).Where(a => a.Contains('=')).ToDictionary(a => a.Split('=', 2)[0], a => a.Split('=', 2)[1]);
+		foreach (Component component in target.GetComponents<Component>())
+		{
+			List<MethodInfo> methods = new List<MethodInfo>();
+			for (Type type = component.GetType(); type != null; type = type.BaseType)
+				methods.AddRange(type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(m => m.Name == _words[2]));
+			foreach (MethodInfo method in methods.OrderBy(m => m.GetParameters().Length))
+			{
+				ParameterInfo[] ps = method.GetParameters();
+				if (ps.Count(p => p.ParameterType != typeof(Dictionary<string, string>)) < args.Count)
+					continue;
+				object[] values = new object[ps.Length];
+				int next = 0;
+				for (int i = 0; i < ps.Length; i++)
+				{
+					if (ps[i].ParameterType == typeof(Dictionary<string, string>) && pairs.Count > 0)
+						values[i] = pairs;
+					else if (ps[i].ParameterType != typeof(Dictionary<string, string>) && next < args.Count)
+						values[i] = Parse(args[next++], ps[i].ParameterType);
+					else
+						values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue
+							: ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null;
+				}
+				object result = method.Invoke(component, values);
+				if (result is IEnumerator routine && component is MonoBehaviour behaviour)
+					behaviour.StartCoroutine(routine);
+				return;
+			}
+		}
+		throw new ArgumentException("no method " + _words[2] + " on " + _words[1]);
+	}
+
+	/// <summary>`add NAME COMPONENT [field=value ...]`: the component on the object NAME (a new one when
+	/// there is none), its fields set before it wakes when the object is new.</summary>
+	static void Add(string[] _words)
+	{
+		Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_words[2]) ?? a.GetType("UnityEngine." + _words[2]))
+			.FirstOrDefault(t => t != null) ?? throw new ArgumentException("no component " + _words[2]);
+		GameObject target = GameObject.Find(_words[1]) ?? Scene.Objects.FirstOrDefault(o => o.name == _words[1]);
+		bool isNew = target == null;
+		if (isNew)
+		{
+			target = new GameObject(_words[1]);
+			target.SetActive(false);
+		}
+		Component component = target.AddComponent(type);
+		foreach (string pair in _words.Skip(3))
+		{
+			string[] kv = pair.Split('=', 2);
+			FieldInfo field = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			field.SetValue(component, Parse(kv[1], field.FieldType));
+		}
+		if (isNew)
+			target.SetActive(true);
+	}
+
+	/// <summary>A word as a value of the type: numbers, bools, enums, "x,y[,z]" vectors, lists "a,b,c",
+	/// objects by name (or their component of that type).</summary>
+	static object Parse(string _text, Type _type)
+	{
+		if (_type == typeof(string))
+			return _text;
+		if (_type.IsEnum)
+			return Enum.Parse(_type, _text);
+		float[] n = _type == typeof(Vector2) || _type == typeof(Vector3) ? _text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray() : null;
+		if (_type == typeof(Vector2))
+			return new Vector2(n[0], n[1]);
+		if (_type == typeof(Vector3))
+			return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+		if (_type == typeof(GameObject))
+			return FindObject(_text);
+		if (typeof(Component).IsAssignableFrom(_type))
+			return FindObject(_text).GetComponent(_type);
+		if (_type.IsGenericType && _type.GetGenericTypeDefinition() == typeof(List<>))
+		{
+			IList list = (IList)Activator.CreateInstance(_type);
+			foreach (string item in _text.Split(','))
+				list.Add(Parse(item, _type.GetGenericArguments()[0]));
+			return list;
+		}
+		return Convert.ChangeType(_text, _type, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The screen as text: room, player, keypad, hearts, inventory, sounds started since the last
+	/// screen, the open popup with its numbered buttons, and the other texts shown.</summary>
+	public string Screen()
+	{
+		List<string> lines = new List<string>();
+		if (mPlay == null)
+		{
+			lines.Add("scene 0");
+		}
+		else
+		{
+			csCharacterController player = Player();
+			lines.Add("room " + (int)mPlay.mCurrentMapIndex.x + "_" + (int)mPlay.mCurrentMapIndex.y
+				+ "  player (" + player.mCurrentIndex.x + "," + player.mCurrentIndex.y + ") facing " + player.mCharacterDirection
+				+ (player.mIsEnable ? string.Empty : " (not enabled)") + "  keypad " + (mPlay.IsKeyPadActive() ? "on" : "off"));
+			lines.Add("inventory:" + string.Concat(Object.FindObjectsOfType<csInventoryButtonItem>().Where(b => b.mControllerListener == mPlay)
+				.Select(b => "  [" + b.mCurrentIndex + "] " + b.mItemInfo.mItemKey + " x" + b.mItemInfo.mItemCount)));
+		}
+		lines.Add("hearts " + csHeartInfoManager.GetInstance().GetHeartCount() + "  next in " + csHeartInfoManager.GetInstance().GetChargeCount() + " s");
+		if (AudioController.Played.Count > mPlayedShown)
+			lines.Add("sounds: " + string.Join(", ", AudioController.Played.Skip(mPlayedShown)));
+		mPlayedShown = AudioController.Played.Count;
+
+		HashSet<UILabel> shown = new HashSet<UILabel>();
+		foreach (csPopupMessage popup in Object.FindObjectsOfType<csPopupMessage>())
+		{
+			lines.Add("popup: " + popup.mMessageLabel.text + (popup.mPortrait != string.Empty ? "  (" + popup.mPortrait + ")" : string.Empty)
+				+ (popup.mImageSprite != null && popup.mImageSprite.spriteName != string.Empty ? "  [image " + popup.mImageSprite.spriteName + "]" : string.Empty));
+			lines.Add("  " + string.Join("  ", popup.mButtonList.Select((b, i) => "[" + i + "] " + b.mDescLabel.text)));
+			shown.UnionWith(popup.GetComponentsInChildren<UILabel>());
+		}
+		foreach (csInventoryButtonItem item in Object.FindObjectsOfType<csInventoryButtonItem>())
+			shown.UnionWith(item.GetComponentsInChildren<UILabel>());
+		foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+			if (!shown.Contains(label) && label.text != string.Empty)
+				lines.Add("text: " + label.text);
+		return string.Join("\n", lines) + "\n";
+	}
+}
