@@ -104,18 +104,18 @@ public static class PlayScene
 	}
 
 	/// <summary>A monster: it chases (csMonsterNav) and kills (csMonsterDirection, its sprite a child with
-	/// an Animator); the doll and the dad can also walk scripted (csCharacterNav). The map controllers
-	/// enable what they use.</summary>
-	static GameObject MakeMonster(string _name, bool _withCharacterNav)
+	/// an Animator). The doll and the dad can also walk scripted (csCharacterNav); their map controllers
+	/// enable what they use, while the rat's chase runs as soon as it is made.</summary>
+	static GameObject MakeMonster(string _name, bool _isDollOrDad)
 	{
 		GameObject root = new GameObject(_name);
 		root.SetActive(false);
-		root.AddComponent<csMonsterNav>().enabled = false;
+		root.AddComponent<csMonsterNav>().enabled = !_isDollOrDad;
 		csMonsterDirection direction = root.AddComponent<csMonsterDirection>();
-		direction.enabled = false;
+		direction.enabled = !_isDollOrDad;
 		direction.mMonsterSprite = Child(root, "Sprite");
 		direction.mMonsterSprite.AddComponent<Animator>();
-		if (_withCharacterNav)
+		if (_isDollOrDad)
 			root.AddComponent<csCharacterNav>().enabled = false;
 		root.SetActive(true);
 		return root;

@@ -61,7 +61,10 @@ public class PlayConsole
 				case "item":
 					Object.FindObjectsOfType<csInventoryButtonItem>().First(b => b.mControllerListener == mPlay && b.mCurrentIndex == words[1]).ButtonAction();
 					break;
-				case "click": mPlay.GetTopPopup().mButtonList[int.Parse(words[1])].ButtonAction(); break;
+				case "click":
+					if (mPlay == null || mPlay.GetTopPopup() == null)
+						throw new InvalidOperationException("no popup");
+					mPlay.GetTopPopup().mButtonList[int.Parse(words[1])].ButtonAction(); break;
 				case "wait": settle = float.Parse(words[1], CultureInfo.InvariantCulture); break;
 				case "look": settle = 0f; break;
 				case "send": Send(words); break;

@@ -23,7 +23,6 @@ namespace Tests
 
 			EngineLoop.Reset();
 			PlayerPrefs.FilePath = Path.GetTempFileName();
-			PlayerPrefs.Load();
 			LO.InitData(0);
 			for (int pass = 0; pass < 2; pass++)
 			{

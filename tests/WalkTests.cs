@@ -138,7 +138,7 @@ namespace Tests
 			room.Listener("CreateMonster");
 			EngineLoop.Run(2.1f);
 			GameObject rat = Object.FindObjectOfType<csMonsterNav>().gameObject;
-			Assert.Equal(new Vector3(1, -6, 0), rat.transform.position);
+			Assert.True(Vector2.Distance(rat.transform.position, new Vector2(1, -6)) < 0.5f);
 
 			for (int i = 0; i < 60 && mPlayer.mIsEnable; i++)
 			{
