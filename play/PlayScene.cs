@@ -20,6 +20,9 @@ public static class PlayScene
 
 	static readonly Type[] sGameTypes = typeof(csEventReceiver).Assembly.GetTypes();
 	static readonly Regex sTileField = new Regex(@"^m[A-Za-z]+_(\d+)_(\d+)(_|$)");
+	/// <summary>Scene objects whose clip ends with an animation event: the script that event calls.</summary>
+	static readonly Dictionary<string, Type> sAnimationEvents = new Dictionary<string, Type>
+		{ { "mPr_Ending_1_Sue_SitObj", typeof(csEvent_5_3_SueSit) }, { "mEffectObj", typeof(csEvent_Effect) } };
 
 	/// <summary>
 	/// Builds the play scene for the character, sets the language, runs the game's own start and enters
@@ -56,6 +59,8 @@ public static class PlayScene
 
 		GameObject uiRoot = new GameObject("UIRoot");
 		Camera uiCamera = Child(uiRoot, "Camera").AddComponent<Camera>();
+		// The UI sits around y 10, where the chess board's cells lie (csTileEvent_2_4_Chess).
+		uiCamera.transform.position = new Vector3(0, 10, 0);
 
 		GameObject playObject = new GameObject("PlayGameController");
 		playObject.SetActive(false);
@@ -301,7 +306,13 @@ public static class PlayScene
 				return match;
 		}
 
+		// A plain scene object: animated (Animator), with the animation-event script its map reads.
 		GameObject child = Child(_owner.gameObject, _name);
-		return isObject ? child : (object)child.AddComponent(_type);
+		if (!isObject)
+			return child.AddComponent(_type);
+		child.AddComponent<Animator>();
+		if (sAnimationEvents.TryGetValue(_name, out Type script))
+			child.AddComponent(script);
+		return child;
 	}
 }

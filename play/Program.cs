@@ -16,6 +16,7 @@ public class PlayConsole
 	public csPlayGameController mPlay;
 	public bool mQuit;
 	int mPlayedShown;
+	int[] mOutsideShown = new int[4];
 
 	public static void Main(string[] _args)
 	{
@@ -64,6 +65,8 @@ public class PlayConsole
 				case "click":
 					if (mPlay == null || mPlay.GetTopPopup() == null)
 						throw new InvalidOperationException("no popup");
+					if (words.Length > 2)
+						Input.SetTouch((Vector2)Parse(words[2], typeof(Vector2)));
 					mPlay.GetTopPopup().mButtonList[int.Parse(words[1])].ButtonAction(); break;
 				case "wait": settle = float.Parse(words[1], CultureInfo.InvariantCulture); break;
 				case "look": settle = 0f; break;
@@ -123,7 +126,8 @@ public class PlayConsole
 		GameObject target = FindObject(_words[1]);
 		List<string> args = _words.Skip(3).Where(a => !a.Contains('=')).ToList();
 		Dictionary<string, string> pairs = _words.Skip(3).Where(a => a.Contains('=')).ToDictionary(a => a.Split('=', 2)[0], a => a.Split('=', 2)[1]);
-		foreach (Component component in target.GetComponents<Component>())
+		// A disabled script does not answer, as a button out of use.
+		foreach (Component component in target.GetComponents<Component>().Where(c => !(c is Behaviour b) || b.enabled))
 		{
 			List<MethodInfo> methods = new List<MethodInfo>();
 			for (Type type = component.GetType(); type != null; type = type.BaseType)
@@ -223,10 +227,22 @@ public class PlayConsole
 			lines.Add("inventory:" + string.Concat(Object.FindObjectsOfType<csInventoryButtonItem>().Where(b => b.mControllerListener == mPlay)
 				.Select(b => "  [" + b.mCurrentIndex + "] " + b.mItemInfo.mItemKey + " x" + b.mItemInfo.mItemCount)));
 		}
-		lines.Add("hearts " + csHeartInfoManager.GetInstance().GetHeartCount() + "  next in " + csHeartInfoManager.GetInstance().GetChargeCount() + " s");
+		lines.Add("hearts " + csHeartInfoManager.GetInstance().GetHeartCount() + "  next in " + csHeartInfoManager.GetInstance().GetChargeCount() + " s"
+			+ "  gems " + csCashItemInfoManager.GetInstance().GetItemCount("CURRENT_PLAYER_ZEM"));
+		foreach (csUnityAdsObjCtrl ad in Object.FindObjectsOfType<csUnityAdsObjCtrl>())
+			lines.Add("ad button " + ad.name + (ad.enabled ? " ready" : " waiting"));
 		if (AudioController.Played.Count > mPlayedShown)
 			lines.Add("sounds: " + string.Join(", ", AudioController.Played.Skip(mPlayedShown)));
 		mPlayedShown = AudioController.Played.Count;
+		// What went out of the game since the last screen: links opened, ad server reports, banner, offer wall.
+		List<string>[] outside = { Application.OpenedURLs.Select(u => "link " + u).ToList(), StubServer.Reports.Select(r => "ad server " + r).ToList(),
+			Enumerable.Repeat("banner", BannerAd.TopShowCount).ToList(), Enumerable.Repeat("offer wall", OfferWall.ShowCount).ToList() };
+		List<string> news = outside.SelectMany((l, i) => l.Skip(mOutsideShown[i])).ToList();
+		if (news.Count > 0)
+			lines.Add("outside: " + string.Join(", ", news));
+		mOutsideShown = outside.Select(l => l.Count).ToArray();
+		foreach (Renderer image in Object.FindObjectsOfType<Renderer>().Where(r => r.material.mainTexture != null))
+			lines.Add("image " + image.name + ": " + image.material.mainTexture.name);
 
 		HashSet<UILabel> shown = new HashSet<UILabel>();
 		foreach (csPopupMessage popup in Object.FindObjectsOfType<csPopupMessage>())

@@ -193,6 +193,16 @@ public class csCharacterController : MonoBehaviour
 
 	void Restart()
 	{
+		// The map starts over as a fresh entry: keypad on, the camera on the player, walking at its speed.
+		GetPlayController().ShowKeyPad();
+		mPlayController.SettingEnableKeyPad(true);
+		mPlayController.mPlayerCamera.GetComponent<csCameraTracking>().mTargetObject = this.gameObject;
+		csCharacterNav _nav = this.gameObject.GetComponent<csCharacterNav>();
+		if (_nav != null)
+		{
+			_nav.mSpeed = mDefaultSpeed;
+		}
+
 		csTileInfo _info = mPlayerStartTile.GetComponent<csTileInfo>();
 		GetPlayController().CompulsionMapMove(mPlayController.mCurrentMapIndex, mStartDirection, new Vector2(_info.mTileIndexX, _info.mTileIndexY));
 	}

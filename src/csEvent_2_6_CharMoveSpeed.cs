@@ -71,7 +71,7 @@ public class csEvent_2_6_CharMoveSpeed : csEventReceiver
                     }
                     // 몇몇가지 조건이 맞으면 터치 가능한 타일로 간주하고
                     // 기존 포지션을 현재 포지션으로 변경.
-                    if (mCharController.mCurrentCharState == "UP_idel" ||
+                    if (mCharController.mCurrentCharState == "UP_idle" ||
                         mCharController.mCurrentCharState == "DOWN_idle" ||
                         mCharController.mCurrentCharState == "LEFT_idle" ||
                         mCharController.mCurrentCharState == "RIGHT_idle")
