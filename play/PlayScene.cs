@@ -257,7 +257,7 @@ public static class PlayScene
 			{
 				Type fieldType = field.FieldType;
 				bool isObject = fieldType == typeof(GameObject);
-				if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
+				if (!field.IsPublic)
 					continue;
 				if (!isObject && !typeof(Component).IsAssignableFrom(fieldType))
 					continue;

@@ -14,15 +14,11 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static ShowResult NextResult = ShowResult.Finished;
-		/// <summary>How many ads were shown.</summary>
-		public static int ShowCount;
 		public static bool isInitialized { get; private set; }
 		public static void Initialize(string _gameId) { isInitialized = true; }
 		public static bool IsReady() { return isInitialized; }
-		public static bool IsReady(string _placementId) { return isInitialized; }
 		public static void Show(string _placementId, ShowOptions _options)
 		{
-			ShowCount++;
 			if (_options != null && _options.resultCallback != null) _options.resultCallback(NextResult);
 		}
 	}

@@ -15,5 +15,4 @@ public static class AudioController
 	}
 	public static bool IsPlaying(string _audioID) { return sPlaying.Contains(_audioID); }
 	public static void Stop(string _audioID) { sPlaying.Remove(_audioID); }
-	public static void StopAll() { sPlaying.Clear(); }
 }

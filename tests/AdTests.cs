@@ -68,7 +68,7 @@ namespace Tests
 		{
 			csPopupFullADController popup = new GameObject("FullAd").AddComponent<csPopupFullADController>();
 			GameObject image = new GameObject("Image");
-			MeshRenderer renderer = image.AddComponent<MeshRenderer>();
+			Renderer renderer = image.AddComponent<Renderer>();
 			popup.mTitleImage = image.AddComponent<csSolrofenWebImageLoader>();
 			string pid = "pid" + Guid.NewGuid().ToString("N");
 			popup.SettingData(new Dictionary<string, string> { { "pid", pid }, { "link_path", "market://details?id=" + pid },

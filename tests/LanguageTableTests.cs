@@ -36,5 +36,40 @@ namespace Tests
 				csCashItemInfoManager.GetInstance().AddItemCount("Common_Item_Devil_Translate", "1");
 			}
 		}
+
+		// LO picks a table column by character type and the translation item owned, turns "\n" into a
+		// line break, and gives "" for an unknown key (tables made here, put back afterwards).
+		[Fact]
+		public void LoChoosesTheColumnByCharacterAndTranslationItem()
+		{
+			string xml = Path.Combine(AppContext.BaseDirectory, "Resources", "XML");
+			string main = Path.Combine(xml, "language_table_0_has2.xml"), sys = Path.Combine(xml, "language_table_sys_has2.xml");
+			string keepMain = File.ReadAllText(main), keepSys = File.ReadAllText(sys);
+			try
+			{
+				File.WriteAllText(main, "<t><r><c>k</c><c/><c/><c>ak\\n</c><c>go</c><c>de</c><c>pr</c></r></t>");
+				File.WriteAllText(sys, "<t><r><c>s</c><c/><c/><c/><c>sys</c></r></t>");
+				EngineLoop.Reset();
+				PlayerPrefs.FilePath = Path.GetTempFileName();
+				LO.InitData(0);
+				(string type, string item, string plain)[] cases = { ("Demian", "Common_Item_Ancient_Translate", "de"),
+					("Priscilla", "Common_Item_Devil_Translate", "ak\n"), ("Sue", "Common_Item_Ancient_Translate", "go") };
+				foreach (var c in cases)
+				{
+					PlayerPrefs.FilePath = Path.GetTempFileName();
+					csPlayerSecure.GetInstance().SetString("CharacterType", c.type);
+					Assert.Equal(c.plain, LO.String("k"));
+					Assert.Equal("sys", LO.SysString("s"));
+					csCashItemInfoManager.GetInstance().AddItemCount(c.item, "1");
+					Assert.Equal("pr", LO.String("k"));
+				}
+				Assert.Equal("", LO.String("no_such_key"));
+			}
+			finally
+			{
+				File.WriteAllText(main, keepMain);
+				File.WriteAllText(sys, keepSys);
+			}
+		}
 	}
 }

@@ -8,8 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
-
 	public static class Application
 	{
 		internal static int sPendingLevel = -1;
@@ -18,8 +16,6 @@ namespace UnityEngine
 		public static int loadedLevel { get; private set; }
 		/// <summary>Every link opened, in order.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 
 		/// <summary>Loads at the end of the current frame, as Unity does.</summary>
 		public static void LoadLevel(int _level) { sPendingLevel = _level; }
@@ -34,13 +30,11 @@ namespace UnityEngine
 			LoadLevelHandler?.Invoke(level);
 		}
 		public static void OpenURL(string _url) { OpenedURLs.Add(_url); }
-		public static void Quit() { }
 	}
 
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public override string ToString() { return text; }
 	}
 	public class RuntimeAnimatorController : Object { }
@@ -102,19 +96,11 @@ namespace UnityEngine
 
 		public static void SetString(string _key, string _value) { Values[_key] = _value; Save(); }
 		public static string GetString(string _key, string _default = "") { return Values.TryGetValue(_key, out string v) ? v : _default; }
-		public static void SetInt(string _key, int _value) { SetString(_key, _value.ToString()); }
-		public static int GetInt(string _key, int _default = 0) { return int.TryParse(GetString(_key), out int v) ? v : _default; }
-		public static bool HasKey(string _key) { return Values.ContainsKey(_key); }
-		public static void DeleteKey(string _key) { Values.Remove(_key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	/// <summary>The player's finger: the host sets where it touches (SetTouch) before a frame.</summary>
@@ -122,13 +108,11 @@ namespace UnityEngine
 	{
 		static readonly List<Touch> sTouches = new List<Touch>();
 		public static Vector3 mousePosition { get; private set; }
-		public static int touchCount { get { return sTouches.Count; } }
 		public static Touch GetTouch(int _index) { return sTouches[_index]; }
-		public static bool GetMouseButtonDown(int _button) { return sTouches.Count > 0; }
 		public static void SetTouch(Vector2 _screenPos)
 		{
 			sTouches.Clear();
-			sTouches.Add(new Touch { position = _screenPos, phase = TouchPhase.Began });
+			sTouches.Add(new Touch { position = _screenPos });
 			mousePosition = _screenPos;
 		}
 		public static void ClearTouch() { sTouches.Clear(); }

@@ -71,7 +71,7 @@ namespace UnityEngine
 				if (b.mStarted || !b.isActiveAndEnabled) continue;
 				b.mStarted = true;
 				object routine = CallMessage(b, "Start");
-				if (routine is IEnumerator e) StartCoroutine(b, e, "Start");
+				if (routine is IEnumerator e) StartCoroutine(b, e);
 			}
 			foreach (Behaviour b in LiveBehaviours()) if (b.mStarted && b.isActiveAndEnabled) CallMessage(b, "Update");
 			StepCoroutines();
@@ -100,10 +100,6 @@ namespace UnityEngine
 		{
 			sInvokes.RemoveAll(i => i.mTarget == (object)_target && (_method == null || i.mMethod == _method));
 		}
-		internal static bool IsInvoking(MonoBehaviour _target, string _method)
-		{
-			return sInvokes.Any(i => i.mTarget == (object)_target && i.mMethod == _method);
-		}
 		static void RunDueInvokes()
 		{
 			while (true)
@@ -117,16 +113,16 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartCoroutine(Component _owner, IEnumerator _routine, string _method)
+		internal static Coroutine StartCoroutine(Component _owner, IEnumerator _routine)
 		{
-			Coroutine c = new Coroutine { mOwner = _owner, mRoutine = _routine, mMethod = _method };
+			Coroutine c = new Coroutine { mOwner = _owner };
 			c.mStack.Push(_routine);
 			Advance(c);
 			return c;
 		}
-		internal static void StopCoroutines(Component _owner, Func<Coroutine, bool> _which = null)
+		internal static void StopCoroutines(Component _owner)
 		{
-			foreach (Waiting w in sCoroutines.Where(w => w.mCoroutine.mOwner == (object)_owner && (_which == null || _which(w.mCoroutine))).ToList())
+			foreach (Waiting w in sCoroutines.Where(w => w.mCoroutine.mOwner == (object)_owner).ToList())
 			{
 				w.mCoroutine.mDone = true;
 				sCoroutines.Remove(w);
@@ -204,14 +200,10 @@ namespace UnityEngine
 	{
 		public static float time { get { return (float)EngineLoop.sTime; } }
 		public static float deltaTime;
-		public static int frameCount { get { return EngineLoop.sFrame; } }
-		public static float timeScale = 1f;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object _message) { Console.Error.WriteLine(_message); }
-		public static void LogWarning(object _message) { Console.Error.WriteLine(_message); }
-		public static void LogError(object _message) { Console.Error.WriteLine(_message); }
 	}
 }

@@ -9,9 +9,7 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float _x, float _y) { x = _x; y = _y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Set(float _x, float _y) { x = _x; y = _y; }
 		public static float Distance(Vector2 _a, Vector2 _b) { return (_a - _b).magnitude; }
 		public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t) { _t = Mathf.Clamp01(_t); return _a + (_b - _a) * _t; }
@@ -39,7 +37,6 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float _x, float _y, float _z = 0f) { x = _x; y = _y; z = _z; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public void Set(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
 		public static float Distance(Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
@@ -67,45 +64,32 @@ namespace UnityEngine
 		public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
 	}
 
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-		public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
-	}
-
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float _r, float _g, float _b, float _a = 1f) { r = _r; g = _g; b = _b; a = _a; }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
 		public override string ToString() { return "RGBA(" + r.ToString("0.00") + ", " + g.ToString("0.00") + ", " + b.ToString("0.00") + ", " + a.ToString("0.00") + ")"; }
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Abs(float _f) { return Math.Abs(_f); }
 		public static int Abs(int _i) { return Math.Abs(_i); }
 		public static float Sin(float _f) { return (float)Math.Sin(_f); }
 		public static float Cos(float _f) { return (float)Math.Cos(_f); }
 		public static float Clamp01(float _f) { return _f < 0f ? 0f : _f > 1f ? 1f : _f; }
-		public static float Clamp(float _f, float _min, float _max) { return _f < _min ? _min : _f > _max ? _max : _f; }
 		public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
 		public static int RoundToInt(float _f) { return (int)Math.Round(_f); }
-		public static float Min(float _a, float _b) { return Math.Min(_a, _b); }
 		public static float Max(float _a, float _b) { return Math.Max(_a, _b); }
 	}
 
 	public static class Random
 	{
-		static System.Random sRandom = new System.Random(1);
-		/// <summary>Seeds the generator again, so a run can be repeated.</summary>
-		public static void InitState(int _seed) { sRandom = new System.Random(_seed); }
+		static readonly System.Random sRandom = new System.Random(1);
 		public static float Range(float _min, float _max) { return _min + (float)sRandom.NextDouble() * (_max - _min); }
 		public static int Range(int _min, int _max) { return _max <= _min ? _min : sRandom.Next(_min, _max); }
 		public static float RandomRange(float _min, float _max) { return Range(_min, _max); }
 		public static int RandomRange(int _min, int _max) { return Range(_min, _max); }
-		public static float value { get { return (float)sRandom.NextDouble(); } }
 	}
 }

@@ -10,27 +10,19 @@ namespace UnityEngine
 		public void InvokeRepeating(string _method, float _time, float _repeatRate) { EngineLoop.AddInvoke(this, _method, _time, _repeatRate); }
 		public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string _method) { EngineLoop.CancelInvoke(this, _method); }
-		public bool IsInvoking(string _method) { return EngineLoop.IsInvoking(this, _method); }
 
-		public Coroutine StartCoroutine(IEnumerator _routine) { return EngineLoop.StartCoroutine(this, _routine, null); }
+		public Coroutine StartCoroutine(IEnumerator _routine) { return EngineLoop.StartCoroutine(this, _routine); }
 		public Coroutine StartCoroutine(string _method, object _value = null)
 		{
 			IEnumerator routine = (IEnumerator)EngineLoop.CallMessage(this, _method, _value);
-			return routine == null ? null : EngineLoop.StartCoroutine(this, routine, _method);
+			return routine == null ? null : EngineLoop.StartCoroutine(this, routine);
 		}
-		public void StopCoroutine(string _method) { EngineLoop.StopCoroutines(this, c => c.mMethod == _method); }
-		public void StopCoroutine(IEnumerator _routine) { EngineLoop.StopCoroutines(this, c => c.mRoutine == _routine); }
-		public void StopCoroutine(Coroutine _routine) { EngineLoop.StopCoroutines(this, c => c == _routine); }
-		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
-		public static void print(object _message) { Debug.Log(_message); }
 	}
 
 	public class YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal Component mOwner;
-		internal IEnumerator mRoutine;
-		internal string mMethod;
 		internal bool mDone;
 		internal System.Collections.Generic.Stack<IEnumerator> mStack = new System.Collections.Generic.Stack<IEnumerator>();
 	}
@@ -39,5 +31,4 @@ namespace UnityEngine
 		internal float mSeconds;
 		public WaitForSeconds(float _seconds) { mSeconds = _seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 }

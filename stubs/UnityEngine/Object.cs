@@ -37,7 +37,6 @@ namespace UnityEngine
 			else _o.mDestroyed = true;
 		}
 		public static void DestroyObject(Object _o, float _delay = 0f) { Destroy(_o, _delay); }
-		public static void DestroyImmediate(Object _o) { Destroy(_o); }
 		public static void DontDestroyOnLoad(Object _o)
 		{
 			GameObject go = _o as GameObject ?? (_o as Component)?.gameObject;
@@ -71,8 +70,6 @@ namespace UnityEngine
 		public static readonly List<GameObject> Objects = new List<GameObject>();
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> mComponents = new List<Component>();
@@ -80,8 +77,6 @@ namespace UnityEngine
 		internal bool mKeepOnLoad;
 		/// <summary>Set on a prefab template from Resources: Instantiate calls it for a new instance.</summary>
 		internal Func<GameObject> mFactory;
-		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string _name)
@@ -104,8 +99,6 @@ namespace UnityEngine
 		{
 			get { return mActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string _tag) { return tag == _tag; }
-
 		public void SetActive(bool _value)
 		{
 			if (mActiveSelf == _value) return;
@@ -187,15 +180,10 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public void SendMessage(string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string _method, object _value = null)
 		{
 			foreach (Component c in mComponents.ToArray())
 				if (c is MonoBehaviour m) EngineLoop.CallMessage(m, _method, _value);
-		}
-		public void SendMessage(string _method, SendMessageOptions _options) { SendMessage(_method, null, _options); }
-		public void BroadcastMessage(string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) EngineLoop.CallMessage(m, _method, _value);
 		}
 
 		/// <summary>The first active object of that name; a path "a/b" finds child b of object a.</summary>
@@ -210,7 +198,6 @@ namespace UnityEngine
 			}
 			return found;
 		}
-		public static GameObject FindWithTag(string _tag) { return Scene.Objects.FirstOrDefault(o => o.tag == _tag && o.activeInHierarchy); }
 	}
 
 	public class Component : Object
@@ -219,17 +206,12 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
 		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag(string _tag) { return mGameObject.tag == _tag; }
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(Type _type) { return mGameObject.GetComponent(_type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool _includeInactive = false) { return mGameObject.GetComponentInChildren<T>(_includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool _includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(_includeInactive); }
-		public void SendMessage(string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver)
-		{
-			mGameObject.SendMessage(_method, _value, _options);
-		}
+		public void SendMessage(string _method, object _value = null) { mGameObject.SendMessage(_method, _value); }
 	}
 
 	public class Behaviour : Component

@@ -10,17 +10,12 @@ namespace UnityEngine
 		Transform mParent;
 		internal readonly List<Transform> mChildren = new List<Transform>();
 		public Vector3 localPosition;
-		public Vector3 localScale = Vector3.one;
-		public Vector3 localEulerAngles;
-		public Quaternion rotation = Quaternion.identity;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Vector3 position
 		{
 			get { return mParent == null ? localPosition : mParent.position + localPosition; }
 			set { localPosition = mParent == null ? value : value - mParent.position; }
 		}
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public Transform parent { get { return mParent; } set { SetParent(value); } }
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
 		public int childCount { get { return mChildren.Count; } }
@@ -39,7 +34,6 @@ namespace UnityEngine
 			foreach (Transform child in mChildren) if (child.name == _name) return child;
 			return null;
 		}
-		public void Translate(Vector3 _delta) { localPosition += _delta; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 	}
 }

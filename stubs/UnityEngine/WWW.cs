@@ -11,8 +11,6 @@ namespace UnityEngine
 	{
 		public string url { get; private set; }
 		public string text { get; private set; } = string.Empty;
-		public byte[] bytes { get; private set; } = new byte[0];
-		public string error { get; private set; }
 		public bool isDone { get; private set; }
 
 		public WWW(string _url)
@@ -25,15 +23,13 @@ namespace UnityEngine
 			{
 				using (var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) })
 				{
-					HttpResponseMessage reply = client.GetAsync(_url).GetAwaiter().GetResult();
-					bytes = reply.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-					text = System.Text.Encoding.UTF8.GetString(bytes);
-					if (!reply.IsSuccessStatusCode) error = ((int)reply.StatusCode).ToString() + " " + reply.ReasonPhrase;
+					text = client.GetStringAsync(_url).GetAwaiter().GetResult();
 				}
 			}
 			catch (Exception e)
 			{
-				error = e.Message;
+				// An unreachable or failing server leaves the text empty, as Unity's WWW does.
+				Debug.Log(e.Message);
 			}
 			isDone = true;
 		}
