@@ -17,6 +17,7 @@ public class PlayConsole
 	public bool mQuit;
 	int mPlayedShown;
 	int[] mOutsideShown = new int[4];
+	string mCharType, mRoom;
 
 	public static void Main(string[] _args)
 	{
@@ -33,9 +34,12 @@ public class PlayConsole
 
 	public PlayConsole(string _charType, string _room)
 	{
-		// Scene 0 is the title, which is not built here: after Application.LoadLevel(0) there is no player.
+		// Scene 0 is the title, which is not built here: after Application.LoadLevel(0) there is no player
+		// until the next command starts the game again.
 		Application.LoadLevelHandler = _level => { };
 		mPlayedShown = AudioController.Played.Count;
+		mCharType = _charType;
+		mRoom = _room;
 		mPlay = PlayScene.Build(_charType, _room);
 	}
 
@@ -53,6 +57,8 @@ public class PlayConsole
 			return string.Empty;
 		float settle = 0.5f;
 		string error = string.Empty;
+		if (mPlay == null && words[0] != "quit")
+			mPlay = PlayScene.Build(mCharType, mRoom);
 		try
 		{
 			switch (words[0])
@@ -226,6 +232,10 @@ public class PlayConsole
 				+ (player.mIsEnable ? string.Empty : " (not enabled)") + "  keypad " + (mPlay.IsKeyPadActive() ? "on" : "off"));
 			lines.Add("inventory:" + string.Concat(Object.FindObjectsOfType<csInventoryButtonItem>().Where(b => b.mControllerListener == mPlay)
 				.Select(b => "  [" + b.mCurrentIndex + "] " + b.mItemInfo.mItemKey + " x" + b.mItemInfo.mItemCount)));
+			Vector3 origin = mPlay.mCurrentMapObject.transform.position;
+			foreach (csMonsterNav monster in Object.FindObjectsOfType<csMonsterNav>().Where(m => m.enabled))
+				lines.Add("monster " + monster.name + " at (" + Mathf.RoundToInt(monster.transform.position.x - origin.x) + ","
+					+ Mathf.RoundToInt(origin.y - monster.transform.position.y) + ")");
 		}
 		lines.Add("hearts " + csHeartInfoManager.GetInstance().GetHeartCount() + "  next in " + csHeartInfoManager.GetInstance().GetChargeCount() + " s"
 			+ "  gems " + csCashItemInfoManager.GetInstance().GetItemCount("CURRENT_PLAYER_ZEM"));
