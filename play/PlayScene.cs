@@ -32,7 +32,7 @@ public static class PlayScene
 	{
 		RegisterPrefabs();
 		Environment.SetEnvironmentVariable("http_proxy", StubServer.Start());
-		csSolrofenLibManager.mServerAddress = StubServer.Address + "solrofen";
+		csSolrofenLibManager.mServerAddress = StubServer.Address + "ads";
 
 		// What the title screen does: the chosen character and the language.
 		csPlayerSecure.GetInstance().SetString("CharacterType", _charType);

@@ -11,7 +11,7 @@ public class csSolrofenLibManager : MonoBehaviour
 	/// <summary>
 	/// The ad server; its host is sent to the local stub server through http_proxy.
 	/// </summary>
-	public static string mServerAddress = "http://ad-server.example/solrofen";
+	public static string mServerAddress = "http://ad-server.example/ads";
 
 	private static csSolrofenLibManager _instance = null;
 

@@ -105,7 +105,7 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
     {
         // x and y are the left and right edges, w and z the bottom and top; mIndex is set only on
         // a hit.
-        if (mChessRect[_index].x < _pos.x && mChessRect[_index].y >= _pos.x && mChessRect[_index].z > _pos.y && mChessRect[_index].w < _pos.y)
+        if (mChessRect[_index].x < _pos.x && mChessRect[_index].y >= _pos.x && mChessRect[_index].z > _pos.y && mChessRect[_index].w <= _pos.y)
             mIndex = _index;
         else
         {

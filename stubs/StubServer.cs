@@ -1,5 +1,5 @@
 // Stand-in for the game's outside servers: the timer service (any path ending in timer.php answers the
-// current Unix time in seconds as plain text) and the Solrofen ad server (records view and click reports
+// current Unix time in seconds as plain text) and the ad server (records view and click reports
 // sent to status.php, serves a placeholder image for any other path). One HTTP server on 127.0.0.1 at a
 // free port; point http_proxy at Address and the game's fixed hosts reach it.
 using System;
