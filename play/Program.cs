@@ -98,9 +98,15 @@ public class PlayConsole
 	/// that type name ("csTileEvent_1_1_Door").</summary>
 	static GameObject FindObject(string _name)
 	{
-		return GameObject.Find(_name) ?? Scene.Objects.FirstOrDefault(o => o.name == _name)
+		return Named(_name)
 			?? Scene.Objects.FirstOrDefault(o => o.GetComponent(_name) != null)
 			?? throw new ArgumentException("no object " + _name);
+	}
+
+	/// <summary>The object of that name, active first, then inactive (null when none).</summary>
+	static GameObject Named(string _name)
+	{
+		return GameObject.Find(_name) ?? Scene.Objects.FirstOrDefault(o => o.name == _name);
 	}
 
 	/// <summary>Puts the player on a free tile beside NAME's tile, facing it, and steps toward it.</summary>
@@ -170,7 +176,7 @@ public class PlayConsole
 	{
 		Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_words[2]) ?? a.GetType("UnityEngine." + _words[2]))
 			.FirstOrDefault(t => t != null) ?? throw new ArgumentException("no component " + _words[2]);
-		GameObject target = GameObject.Find(_words[1]) ?? Scene.Objects.FirstOrDefault(o => o.name == _words[1]);
+		GameObject target = Named(_words[1]);
 		bool isNew = target == null;
 		if (isNew)
 		{

@@ -17,7 +17,7 @@ public class csTimerUIController : MonoBehaviour
 	void Update()
 	{
 		mRemainTime -= Time.deltaTime;
-		mTimeLabel.text = ((int)System.Math.Ceiling(Mathf.Max(mRemainTime - 0.0001f, 0f))).ToString();
+		ShowTime();
 
 		if (mRemainTime <= 0.0001f)
 		{
@@ -35,7 +35,13 @@ public class csTimerUIController : MonoBehaviour
 	{
 		mListener = _listener;
 		mTag = _tag;
-		mTimeLabel.text = ((int)System.Math.Ceiling(Mathf.Max(mRemainTime - 0.0001f, 0f))).ToString();
+		ShowTime();
 		gameObject.SetActive(true);
+	}
+
+	// Whole seconds left, rounded up.
+	void ShowTime()
+	{
+		mTimeLabel.text = ((int)System.Math.Ceiling(Mathf.Max(mRemainTime - 0.0001f, 0f))).ToString();
 	}
 }
