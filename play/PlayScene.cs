@@ -4,6 +4,7 @@
 // the root, each tile-event class of the room on its own tile, the inspector's fields filled) and the
 // actor prefabs the map controllers spawn.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -23,6 +24,9 @@ public static class PlayScene
 	/// <summary>Scene objects whose clip ends with an animation event: the script that event calls.</summary>
 	static readonly Dictionary<string, Type> sAnimationEvents = new Dictionary<string, Type>
 		{ { "mPr_Ending_1_Sue_SitObj", typeof(csEvent_5_3_SueSit) }, { "mEffectObj", typeof(csEvent_Effect) } };
+	/// <summary>Inspector lists that the room's code indexes, with the count it indexes (6_3's thorns and
+	/// their tiles): element i of each stands on the same free tile.</summary>
+	static readonly Dictionary<string, int> sIndexedLists = new Dictionary<string, int> { { "mThorn_Anim", 11 }, { "mThornPos", 11 } };
 
 	/// <summary>
 	/// Builds the play scene for the character, sets the language, runs the game's own start and enters
@@ -81,6 +85,9 @@ public static class PlayScene
 		string[] fr = _room.Split('_');
 		play.CompulsionMapMove(new Vector2(int.Parse(fr[0]), int.Parse(fr[1])), "DOWN", StartTile);
 		EngineLoop.Run(0.5f);
+		// A room that fades in as it starts: the first screen comes when the fade is over.
+		for (int i = 0; i < 10 && play.mCoverFading > 0; i++)
+			EngineLoop.Step(0.1f);
 		return play;
 	}
 
@@ -103,24 +110,25 @@ public static class PlayScene
 			}
 		}
 		foreach (string name in new[] { "DemianSmallDollBase", "DemianRatDollBase", "DemianDadBase" })
-			Resources.Prefabs[name] = () => MakeMonster(name, name != "DemianRatDollBase");
+			Resources.Prefabs[name] = () => MakeMonster(name, name != "DemianDadBase", name != "DemianRatDollBase");
 		foreach (string name in new[] { "DemianSueBase", "DemianBase", "DemianPriscillaBase", "DemianPriestBase", "DemianDorothyBase", "DemianAiBase" })
 			Resources.Prefabs[name] = () => MakeCharacter(name);
 	}
 
 	/// <summary>A monster: it chases (csMonsterNav) and kills (csMonsterDirection, its sprite a child with
-	/// an Animator). The doll and the dad can also walk scripted (csCharacterNav); their map controllers
-	/// enable what they use, while the rat's chase runs as soon as it is made.</summary>
-	static GameObject MakeMonster(string _name, bool _isDollOrDad)
+	/// an Animator). The doll and the dad can also walk scripted (csCharacterNav, off as it comes). The
+	/// rat's and the doll's chase runs as soon as they are made; the dad's map controllers enable what
+	/// they use.</summary>
+	static GameObject MakeMonster(string _name, bool _chases, bool _walks)
 	{
 		GameObject root = new GameObject(_name);
 		root.SetActive(false);
-		root.AddComponent<csMonsterNav>().enabled = !_isDollOrDad;
+		root.AddComponent<csMonsterNav>().enabled = _chases;
 		csMonsterDirection direction = root.AddComponent<csMonsterDirection>();
-		direction.enabled = !_isDollOrDad;
+		direction.enabled = _chases;
 		direction.mMonsterSprite = Child(root, "Sprite");
 		direction.mMonsterSprite.AddComponent<Animator>();
-		if (_isDollOrDad)
+		if (_walks)
 			root.AddComponent<csCharacterNav>().enabled = false;
 		root.SetActive(true);
 		return root;
@@ -149,7 +157,8 @@ public static class PlayScene
 
 	static bool IsMapClass(Type _type)
 	{
-		return _type.Name.StartsWith("csTileMap_") && typeof(csEventTileMapBase).IsAssignableFrom(_type);
+		return _type.Name.StartsWith("csTileMap_") && typeof(csEventTileMapBase).IsAssignableFrom(_type)
+			&& !typeof(csEventObjectBase).IsAssignableFrom(_type);
 	}
 
 	/// <summary>Tiles named by the fields of the room's classes (mTile_X_Y_*): no event is put there.</summary>
@@ -173,7 +182,16 @@ public static class PlayScene
 		public GameObject mRoot;
 		public GameObject[,] mTiles = new GameObject[Width, Height];
 		public HashSet<Vector2> mTaken = new HashSet<Vector2>();
+		List<GameObject> mListTiles = new List<GameObject>();
 		int mNextFree;
+
+		/// <summary>The free tile of element _index of the indexed lists.</summary>
+		public GameObject ListTile(int _index)
+		{
+			while (mListTiles.Count <= _index)
+				mListTiles.Add(NextFreeTile());
+			return mListTiles[_index];
+		}
 
 		/// <summary>Free tiles for start positions, along the bottom row.</summary>
 		public GameObject NextFreeTile()
@@ -246,7 +264,7 @@ public static class PlayScene
 	/// <summary>
 	/// Fills the fields Unity's inspector would: mTile_X_Y_* get tile (X,Y) (or its component); start
 	/// positions (*Pos*, *Tile*) a free tile; other objects and components a matching one of the map, or
-	/// a plain child. Lists, values and fields already set stay.
+	/// a plain child; the indexed lists their elements. Other lists, values and fields already set stay.
 	/// </summary>
 	static void Wire(Component _owner, MapBuild _map)
 	{
@@ -259,6 +277,18 @@ public static class PlayScene
 				bool isObject = fieldType == typeof(GameObject);
 				if (!field.IsPublic)
 					continue;
+				if (sIndexedLists.TryGetValue(field.Name, out int count))
+				{
+					IList list = (IList)field.GetValue(_owner);
+					Type itemType = fieldType.GetGenericArguments()[0];
+					for (int i = list.Count; i < count; i++)
+					{
+						csTileInfo tile = _map.ListTile(i).GetComponent<csTileInfo>();
+						list.Add(itemType == typeof(Vector2) ? new Vector2(tile.mTileIndexX, tile.mTileIndexY)
+							: (object)Child(tile.gameObject, field.Name + "_" + i).AddComponent(itemType));
+					}
+					continue;
+				}
 				if (!isObject && !typeof(Component).IsAssignableFrom(fieldType))
 					continue;
 				if ((Object)field.GetValue(_owner) != null)

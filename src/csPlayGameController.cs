@@ -34,7 +34,8 @@ public class csPlayGameController : csEventReceiver
 	UILabel mEndingLabel;
 	List<csPopupMessage> mPopupList = new List<csPopupMessage>();
 	List<csInventoryButtonItem> mInventoryButtons = new List<csInventoryButtonItem>();
-	int mCoverFading;
+	// Cover fades still running.
+	public int mCoverFading;
 
 	void Awake()
 	{

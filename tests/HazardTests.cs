@@ -14,9 +14,8 @@ namespace Tests
 			return new PlayConsole(_charType, _room);
 		}
 
-		// Sue, after the book, goes down from 6_4 into 6_3: the quake shakes the camera and its timer
-		// runs out into the death ("SueBookStoryDie"). The thorn lists are scene data left empty, so
-		// the thorn loop's throw is the only error.
+		// Sue, after the book, goes down from 6_4 into 6_3: the quake shakes the camera, a thorn springs
+		// each second, and the timer runs out into the death ("SueBookStoryDie").
 		[Fact]
 		public void The6_3QuakeTimerRunsOutIntoTheDeath()
 		{
@@ -31,7 +30,8 @@ namespace Tests
 
 			Assert.DoesNotContain("(not enabled)", console.Run("wait 59"));
 			Assert.Contains("(not enabled)", console.Run("wait 1"));
-			Assert.All(EngineLoop.Errors, e => Assert.Contains("mThornSwitch", e.StackTrace));
+			Assert.True(Object.FindObjectOfType<csTileMap_6_3_Controller>().mThorn_Anim.Count(a => a.Triggers.Contains("On")) > 5);
+			Assert.Empty(EngineLoop.Errors);
 		}
 
 		// The safe of 3_6 reads the code as typed: "47" only buzzes and keeps the coin, "047" opens it.

@@ -60,6 +60,17 @@ namespace Tests
 			Assert.Equal("text_1_1_9", play.GetTopPopup().mMessageLabel.text);
 		}
 
+		// 1_2's vase is a tile event on its own tile: Demian is offered it, Priscilla sees another text.
+		[Fact]
+		public void TheVaseOf1_2AnswersEachCharacter()
+		{
+			EngineLoop.Reset();
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			Assert.Contains("popup: text_1_2_4", new PlayConsole("Demian", "1_2").Run("act csTileMap_1_2_Vase"));
+			EngineLoop.Reset();
+			Assert.Contains("popup: text_1_4_1", new PlayConsole("Priscilla", "1_2").Run("act csTileMap_1_2_Vase"));
+		}
+
 		[Fact]
 		public void AnInventoryButtonUsesItsItemOnTheFacedTile()
 		{

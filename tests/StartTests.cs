@@ -27,5 +27,16 @@ namespace Tests
 			Assert.DoesNotContain("popup:", screen);
 			Assert.Contains("keypad on", screen);
 		}
+
+		// 6_5 fades in as it starts: the first screen comes after the fade, so the first touch is taken.
+		[Fact]
+		public void TheFirstCommandIn6_5IsTakenAfterItsFadeIn()
+		{
+			EngineLoop.Reset();
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			PlayConsole console = new PlayConsole("Sue", "6_5");
+			Assert.Contains("keypad on", console.Screen());
+			Assert.Contains("popup: text_6_5_1", console.Run("act csTileEvent_6_5_Pick"));
+		}
 	}
 }

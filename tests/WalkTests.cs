@@ -168,5 +168,22 @@ namespace Tests
 			EngineLoop.Run(2.2f);
 			Assert.False(mPlayer.mIsEnable);
 		}
+
+		// In 1_3 the doll comes a second after the room starts, already chasing: it follows the player down and kills.
+		[Fact]
+		public void PriscillasDollIn_1_3_ChasesAsItComes()
+		{
+			Scene("Priscilla", "1_1");
+			csGameInfoController info = mPlay.GetComponent<csGameInfoController>();
+			info.SetStringData("Map_1_7_Pr_Tile_Event_2", "Y");
+			info.SetStringData("Get_item_1_6_white_rose", "Y");
+			info.SetStringData("Map_1_3_Priscilla_Start_Anim", "Y");
+			mPlay.CompulsionMapMove(new Vector2(1, 3), "DOWN", new Vector2(5, 5));
+			mPlayer.PlaceOnTile(Tile(5, 9), "DOWN");
+			EngineLoop.Run(3.0f);
+			Assert.True(Object.FindObjectOfType<csMonsterNav>().transform.position.y < -7.5f);
+			EngineLoop.Run(3.0f);
+			Assert.False(mPlayer.mIsEnable);
+		}
 	}
 }
