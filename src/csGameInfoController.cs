@@ -3,21 +3,47 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The story save: flags and owned items of the character being played, kept through csPlayerSecure
-/// under that character's name, so each character has its own save that lasts between runs.
+/// under that character's name, so each character has its own save that lasts between runs. While the
+/// play controller's mSaveState is off (a monster chases), changes are kept in memory only.
 /// </summary>
 public class csGameInfoController : MonoBehaviour
 {
+	// Changes made while the play controller's mSaveState is off: read from here, written once saving
+	// is on again or at the next map move.
+	Dictionary<string, string> mUnsaved = new Dictionary<string, string>();
+
+	void Update()
+	{
+		if (GetComponent<csPlayGameController>().mSaveState)
+			SaveChanges();
+	}
+
 	/// <summary>
 	/// "" for a key never set.
 	/// </summary>
 	public string GetStringData(string _key)
 	{
+		string value;
+		if (mUnsaved.TryGetValue(SaveKey(_key), out value))
+			return value;
 		return csPlayerSecure.GetInstance().GetString(SaveKey(_key));
 	}
 
 	public void SetStringData(string _key, string _value)
 	{
-		csPlayerSecure.GetInstance().SetString(SaveKey(_key), _value);
+		mUnsaved[SaveKey(_key)] = _value;
+		if (GetComponent<csPlayGameController>().mSaveState)
+			SaveChanges();
+	}
+
+	/// <summary>
+	/// Writes the changes kept while saving was off.
+	/// </summary>
+	public void SaveChanges()
+	{
+		foreach (KeyValuePair<string, string> change in mUnsaved)
+			csPlayerSecure.GetInstance().SetString(change.Key, change.Value);
+		mUnsaved.Clear();
 	}
 
 	public void AddItemCount(string _itemKey, string _count)

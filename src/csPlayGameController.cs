@@ -494,8 +494,8 @@ public class csPlayGameController : csEventReceiver
 	// ---- Maps ----
 
 	/// <summary>
-	/// Leaves the current map (its controllers get "RemoveDoneListener"), removes it and the actors
-	/// spawned beside it, loads map (floor, room) and puts the player on tile (x, y) facing _dir.
+	/// Leaves the current map (its controllers get "RemoveDoneListener"), stops the timer, writes the
+	/// unsaved story changes, removes the map and the actors spawned beside it, loads map (floor, room) and puts the player on tile (x, y) facing _dir.
 	/// </summary>
 	public void CompulsionMapMove(Vector2 _map, string _dir, Vector2 _tile)
 	{
@@ -505,6 +505,10 @@ public class csPlayGameController : csEventReceiver
 				receiver.Listener("RemoveDoneListener");
 			Destroy(mCurrentMapObject);
 		}
+		// The countdown stops with the room (its time left stays for the next ResumeTimer), and the
+		// story changes kept while saving was off are written.
+		StopTimerUI();
+		GetComponent<csGameInfoController>().SaveChanges();
 		foreach (Transform child in mMapContainer.transform)
 			Destroy(child.gameObject);
 

@@ -28,6 +28,42 @@ namespace Tests
 			return screen;
 		}
 
+		// Sue leaves 6_5 for her ending while the chapter-6 countdown runs: the move stops it, so the
+		// ending, played slowly, still ends at scene 0.
+		[Fact]
+		public void SueEndingPlayedSlowlyDuringTheCountdownReachesScene0()
+		{
+			EngineLoop.Reset();
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			mConsole = new PlayConsole("Sue", "6_4");
+			mConsole.Run("send PlayGameController SetStringData Sue_book_success Y");
+			Assert.Contains("text: 60", mConsole.Run("send PlayGameController CompulsionMapMove 6,5 DOWN 1,1"));
+			Assert.StartsWith("room 1_9", mConsole.Run("send TileMap_6_5 Listener Sue_Ending"));
+			mConsole.Run("wait 60");
+			Assert.StartsWith("scene 0", PlayUntil("scene 0"));
+			Assert.Empty(EngineLoop.Errors);
+		}
+
+		// The ending controller sends each state to the first map of its chain, which plays it to its end.
+		[Theory]
+		[InlineData("Demian", "Demian_Ending_1", "room 3_9", "popup: text_7_3_1", "scene 0")]
+		[InlineData("Demian", "Demian_Ending_4", "room 5_3", "popup: sys_event_gotit2  (ui_gameplay_demian2_hate)", "scene 0")]
+		[InlineData("Priscilla", "Priscilla_Ending_2", "room 6_6", "popup: text_7_10_1", "scene 0")]
+		[InlineData("Priscilla", "Priscilla_Ending_3", "room 4_8", "popup: sys_event_c1  (ui_gameplay_priscilla1_basic)", "scene 0")]
+		[InlineData("Priscilla", "PROLOGUE_PRISCILLA", "room 7_1", "popup: sys_event_c1  (ui_gameplay_priscilla1_spooky)", "room 1_3")]
+		public void EachEndingStatePlaysOnItsOwnMap(string _charType, string _state, string _room, string _firstText, string _end)
+		{
+			EngineLoop.Reset();
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			mConsole = new PlayConsole(_charType, "1_1");
+			mConsole.Run("send EndingController Listener " + _state);
+			string screen = PlayUntil("popup:");
+			Assert.StartsWith(_room, screen);
+			Assert.Contains(_firstText, screen);
+			Assert.StartsWith(_end, PlayUntil(_end));
+			Assert.Empty(EngineLoop.Errors);
+		}
+
 		// 7_2: the bed, the knock, the priest walks in, the letter and the talk, then the forced move to 7_1.
 		[Fact]
 		public void DemianPrologueIn7_2RunsToItsForcedMoveTo7_1()
