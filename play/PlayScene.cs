@@ -66,6 +66,15 @@ public static class PlayScene
 		// The UI sits around y 10, where the chess board's cells lie (csTileEvent_2_4_Chess).
 		uiCamera.transform.position = new Vector3(0, 10, 0);
 
+		// The options screen's buttons (BGM, sound effects, vibration), set from the saved options as shown.
+		csMainMessageSet settings = Child(uiRoot, "Settings").AddComponent<csMainMessageSet>();
+		foreach (string name in new[] { "BGM", "Effect", "Vibration" })
+		{
+			settings.mButtonObject.Add(Child(settings.gameObject, name));
+			settings.mButtonObject[^1].AddComponent<Animator>();
+		}
+		settings.Setting();
+
 		GameObject playObject = new GameObject("PlayGameController");
 		playObject.SetActive(false);
 		csPlayGameController play = playObject.AddComponent<csPlayGameController>();

@@ -16,7 +16,7 @@ public class PlayConsole
 	public csPlayGameController mPlay;
 	public bool mQuit;
 	int mPlayedShown;
-	int[] mOutsideShown = new int[4];
+	int[] mOutsideShown = new int[5];
 	string mCharType, mRoom;
 
 	public static void Main(string[] _args)
@@ -78,6 +78,12 @@ public class PlayConsole
 				case "look": settle = 0f; break;
 				case "send": Send(words); break;
 				case "add": Add(words); break;
+				case "option":
+					// What the options screen stores: "N" off, "Y" on.
+					if (!new[] { "BGM_AudioOption", "Effect_AudioOption", "VibrationOption" }.Contains(words[1]))
+						throw new ArgumentException("no option " + words[1]);
+					csPlayerSecure.GetInstance().SetString(words[1], words[2]);
+					break;
 				case "app":
 					foreach (GameObject go in Scene.Objects.ToArray())
 						go.SendMessage("OnApplication" + char.ToUpper(words[1][0]) + words[1].Substring(1), true);
@@ -245,14 +251,18 @@ public class PlayConsole
 		}
 		lines.Add("hearts " + csHeartInfoManager.GetInstance().GetHeartCount() + "  next in " + csHeartInfoManager.GetInstance().GetChargeCount() + " s"
 			+ "  gems " + csCashItemInfoManager.GetInstance().GetItemCount("CURRENT_PLAYER_ZEM"));
+		foreach (csMainMessageSet settings in Object.FindObjectsOfType<csMainMessageSet>())
+			lines.Add("settings:" + string.Concat(settings.mButtonObject.Select(b => "  " + b.name + (b.GetComponent<Animator>().Triggers.Contains("OffDefault") ? " off" : " on"))));
 		foreach (csUnityAdsObjCtrl ad in Object.FindObjectsOfType<csUnityAdsObjCtrl>())
 			lines.Add("ad button " + ad.name + (ad.enabled ? " ready" : " waiting"));
 		if (AudioController.Played.Count > mPlayedShown)
 			lines.Add("sounds: " + string.Join(", ", AudioController.Played.Skip(mPlayedShown)));
 		mPlayedShown = AudioController.Played.Count;
-		// What went out of the game since the last screen: links opened, ad server reports, banner, offer wall.
+		// What went out of the game since the last screen: links opened, ad server reports, banner, offer
+		// wall, purchases.
 		List<string>[] outside = { Application.OpenedURLs.Select(u => "link " + u).ToList(), StubServer.Reports.Select(r => "ad server " + r).ToList(),
-			Enumerable.Repeat("banner", BannerAd.TopShowCount).ToList(), Enumerable.Repeat("offer wall", OfferWall.ShowCount).ToList() };
+			Enumerable.Repeat("banner", BannerAd.TopShowCount).ToList(), Enumerable.Repeat("offer wall", OfferWall.ShowCount).ToList(),
+			Billing.Purchases.Select(p => "purchase " + p).ToList() };
 		List<string> news = outside.SelectMany((l, i) => l.Skip(mOutsideShown[i])).ToList();
 		if (news.Count > 0)
 			lines.Add("outside: " + string.Join(", ", news));

@@ -194,12 +194,17 @@ public class csPlayGameController : csEventReceiver
 		OpenPopup("PASSWORD", null, buttons, _receiver, _tag).mDigits = _digits;
 	}
 
+	/// <summary>
+	/// The shop: button 0 closes it, the others are the charge buttons, each pressing into the shop's
+	/// csChargeBaseController with its RESULT.
+	/// </summary>
 	public void ShowCashStorePopupController(csCashStorePopupController.CashPopupType _type, csEventReceiver _receiver)
 	{
 		List<string[]> pages = new List<string[]>();
 		pages.Add(new string[] { _type.ToString(), string.Empty, string.Empty, string.Empty });
-		OpenPopup("PAGE", pages, new List<string> { "Close" }, _receiver, "Not").gameObject
-			.AddComponent<csCashStorePopupController>().mPopupType = _type;
+		GameObject store = OpenPopup("CASH", pages, new List<string> { "Close", "TNK", "POPCON", "INAPP_2000", "INAPP_5000" }, _receiver, "Not").gameObject;
+		store.AddComponent<csCashStorePopupController>().mPopupType = _type;
+		store.AddComponent<csChargeBaseController>();
 	}
 
 	/// <summary>
@@ -288,6 +293,12 @@ public class csPlayGameController : csEventReceiver
 		else if (_popup.mKind == "CHESS")
 		{
 			Callback(_popup.mReceiver, _popup.mTag, null);
+		}
+		else if (_popup.mKind == "CASH" && _index > 0)
+		{
+			Dictionary<string, string> info = new Dictionary<string, string>();
+			info.Add("RESULT", _popup.mButtonList[_index].mDescLabel.text);
+			_popup.GetComponent<csChargeBaseController>().Listener("ButtonActionListener", info);
 		}
 		else if (_popup.mPageIndex + 1 < _popup.mPages.Count)
 		{

@@ -86,35 +86,29 @@ namespace Tests
 			Assert.True(popup == null);
 		}
 
+		// 1_3's shop from the start: each charge button gives its own answer; a purchase pays gems only
+		// when the billing answers paid.
 		[Fact]
-		public void PurchaseGrantsGemsOnlyWhenPaid()
+		public void TheShopsChargeButtonsBuyAndOpenTheOfferWall()
 		{
-			csChargeBaseController shop = new GameObject("Shop").AddComponent<csChargeBaseController>();
-			var info = new Dictionary<string, string> { { "RESULT", "INAPP_2000" } };
-			shop.Listener("ButtonActionListener", info);
-			Assert.Equal("0", Zem());
+			PlayConsole console = new PlayConsole("Demian", "1_3");
+			console.Run("click 0");
+			Assert.Contains("[3] INAPP_2000", console.Run("click 0"));
+			string screen = console.Run("click 3");
+			Assert.Contains("outside: purchase item_type_2000 unpaid", screen);
+			Assert.Contains("gems 0", screen);
+			Assert.Contains("outside: offer wall", console.Run("click 1"));
 			Billing.NextPaid = true;
-			shop.Listener("ButtonActionListener", info);
-			Assert.Equal("20", Zem());
+			Assert.Contains("gems 50", console.Run("click 4"));
 		}
 
+		// The settings buttons show the options saved in an earlier run.
 		[Fact]
-		public void SettingsButtonsFollowSavedOptions()
+		public void SettingsButtonsShowTheOptionsSavedBefore()
 		{
-			csMainMessageSet settings = new GameObject("Settings").AddComponent<csMainMessageSet>();
-			var animators = new List<Animator>();
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject button = new GameObject("Option" + i);
-				animators.Add(button.AddComponent<Animator>());
-				settings.mButtonObject.Add(button);
-			}
-			csPlayerSecure.GetInstance().SetString("BGM_AudioOption", "N");
-			csPlayerSecure.GetInstance().SetString("Effect_AudioOption", "Y");
-			settings.Setting();
-			Assert.Equal(new[] { "OffDefault" }, animators[0].Triggers);
-			Assert.Empty(animators[1].Triggers);
-			Assert.Empty(animators[2].Triggers);
+			new PlayConsole("Demian", "1_1").Run("option BGM_AudioOption N");
+			EngineLoop.Reset();
+			Assert.Contains("settings:  BGM off  Effect on  Vibration on", new PlayConsole("Demian", "1_1").Screen());
 		}
 	}
 }
