@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,19 +6,12 @@ namespace Tests
 {
 	public class HazardTests
 	{
-		static PlayConsole Start(string _charType, string _room)
-		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			return new PlayConsole(_charType, _room);
-		}
-
 		// Sue, after the book, goes down from 6_4 into 6_3: the quake shakes the camera, a thorn springs
 		// each second, and the timer runs out into the death ("SueBookStoryDie").
 		[Fact]
 		public void The6_3QuakeTimerRunsOutIntoTheDeath()
 		{
-			PlayConsole console = Start("Sue", "6_4");
+			PlayConsole console = FreshStart.Console("Sue", "6_4");
 			console.Run("send PlayGameController SetStringData Sue_book_success Y");
 			console.Run("send PlayGameController SetStringData Get_item_6_2_holy_leaf Y");
 			string screen = console.Run("send TileMap_6_4 Listener Move_6_3_Map");
@@ -38,7 +30,7 @@ namespace Tests
 		[Fact]
 		public void TheSafeOpensOn047AndNotOn47()
 		{
-			PlayConsole console = Start("Demian", "3_6");
+			PlayConsole console = FreshStart.Console("Demian", "3_6");
 			console.Run("send PlayGameController AddItemCount item_3_3_coin 1");
 			console.Run("act csTileEvent_3_6_Safe");
 			console.Run("click 0");
@@ -66,7 +58,7 @@ namespace Tests
 		[Fact]
 		public void AKingOnTheRightCellWinsTheChess()
 		{
-			PlayConsole console = Start("Demian", "2_4");
+			PlayConsole console = FreshStart.Console("Demian", "2_4");
 			console.Run("send PlayGameController AddItemCount item_2_1_white_king 1");
 			console.Run("act csTileEvent_2_4_Chess");
 			console.Run("click 0");
@@ -86,7 +78,7 @@ namespace Tests
 		[Fact]
 		public void TwoStepsUpIn2_6DoNotSpringTheSpeedTrap()
 		{
-			PlayConsole console = Start("Demian", "2_6");
+			PlayConsole console = FreshStart.Console("Demian", "2_6");
 			console.Run("key DOWN");
 			console.Run("key DOWN");
 			console.Run("key UP");

@@ -64,9 +64,7 @@ namespace Tests
 		[Fact]
 		public void TheVaseOf1_2AnswersEachCharacter()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			Assert.Contains("popup: text_1_2_4", new PlayConsole("Demian", "1_2").Run("act csTileMap_1_2_Vase"));
+			Assert.Contains("popup: text_1_2_4", FreshStart.Console("Demian", "1_2").Run("act csTileMap_1_2_Vase"));
 			EngineLoop.Reset();
 			Assert.Contains("popup: text_1_4_1", new PlayConsole("Priscilla", "1_2").Run("act csTileMap_1_2_Vase"));
 		}

@@ -25,9 +25,7 @@ namespace Tests
 		[Fact]
 		public void ChangesDuringAChaseAreLostWhenTheRunQuits()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			PlayConsole console = new PlayConsole("Demian", "1_1");
+			PlayConsole console = FreshStart.Console("Demian", "1_1");
 			console.Run("send PlayGameController AddItemCount item_1_1_puzzle3 1");
 			console.Run("send PlayGameController SetStringData Create_Monster_FireMonster Y");
 			console.Run("send PlayGameController CompulsionMapMove 1,1 DOWN 1,1");

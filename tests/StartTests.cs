@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,9 +9,7 @@ namespace Tests
 		[Fact]
 		public void DemianAtTheLockedDoorOf1_1GetsItsTextThenHisReply()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			PlayConsole console = new PlayConsole("Demian", "1_1");
+			PlayConsole console = FreshStart.Console("Demian", "1_1");
 			Assert.StartsWith("room 1_1  player (1,1) facing DOWN  keypad on", console.Screen());
 
 			string screen = console.Run("act csTileEvent_1_1_Door");
@@ -32,9 +29,7 @@ namespace Tests
 		[Fact]
 		public void TheFirstCommandIn6_5IsTakenAfterItsFadeIn()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			PlayConsole console = new PlayConsole("Sue", "6_5");
+			PlayConsole console = FreshStart.Console("Sue", "6_5");
 			Assert.Contains("keypad on", console.Screen());
 			Assert.Contains("popup: text_6_5_1", console.Run("act csTileEvent_6_5_Pick"));
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +11,7 @@ namespace Tests
 		// controller would.
 		string Start(string _charType, string _state, string _moveArgs)
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			mConsole = new PlayConsole(_charType, "1_1");
+			mConsole = FreshStart.Console(_charType, "1_1");
 			mConsole.Run("send PlayGameController SetStringData CURRENT_ENDING_STATE_LEVEL " + _state);
 			return mConsole.Run("send PlayGameController CompulsionMapMove " + _moveArgs);
 		}
@@ -33,9 +30,7 @@ namespace Tests
 		[Fact]
 		public void SueEndingPlayedSlowlyDuringTheCountdownReachesScene0()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			mConsole = new PlayConsole("Sue", "6_4");
+			mConsole = FreshStart.Console("Sue", "6_4");
 			mConsole.Run("send PlayGameController SetStringData Sue_book_success Y");
 			Assert.Contains("text: 60", mConsole.Run("send PlayGameController CompulsionMapMove 6,5 DOWN 1,1"));
 			Assert.StartsWith("room 1_9", mConsole.Run("send TileMap_6_5 Listener Sue_Ending"));
@@ -53,9 +48,7 @@ namespace Tests
 		[InlineData("Priscilla", "PROLOGUE_PRISCILLA", "room 7_1", "popup: sys_event_c1  (ui_gameplay_priscilla1_spooky)", "room 1_3")]
 		public void EachEndingStatePlaysOnItsOwnMap(string _charType, string _state, string _room, string _firstText, string _end)
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			mConsole = new PlayConsole(_charType, "1_1");
+			mConsole = FreshStart.Console(_charType, "1_1");
 			mConsole.Run("send EndingController Listener " + _state);
 			string screen = PlayUntil("popup:");
 			Assert.StartsWith(_room, screen);
@@ -80,9 +73,7 @@ namespace Tests
 		[Fact]
 		public void PriscillaEnding1In5_3RunsThroughSuesAnimationEventToScene0()
 		{
-			EngineLoop.Reset();
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			mConsole = new PlayConsole("Priscilla", "1_1");
+			mConsole = FreshStart.Console("Priscilla", "1_1");
 			mConsole.Run("send EndingController Listener Priscilla_Ending_1");
 			Assert.Contains("text: 600 year ago", mConsole.Run("wait 1"));
 			Animator sit = GameObject.Find("mPr_Ending_1_Sue_SitObj").GetComponent<Animator>();
