@@ -506,7 +506,8 @@ public class csPlayGameController : csEventReceiver
 
 	/// <summary>
 	/// Leaves the current map (its controllers get "RemoveDoneListener"), stops the timer, writes the
-	/// unsaved story changes, removes the map and the actors spawned beside it, loads map (floor, room) and puts the player on tile (x, y) facing _dir.
+	/// unsaved story changes, removes the map and the actors spawned beside it, loads map (floor, room)
+	/// and puts the player on tile (x, y) facing _dir.
 	/// </summary>
 	public void CompulsionMapMove(Vector2 _map, string _dir, Vector2 _tile)
 	{
