@@ -90,7 +90,7 @@ public class LO : MonoBehaviour
 
     /// <summary>
     /// Loads the main table once per _type. The same type again returns early, and a different type
-    /// adds the same keys again, which throws.
+    /// loads it anew.
     /// </summary>
     public static void InitData(int _type)
     {
@@ -113,7 +113,7 @@ public class LO : MonoBehaviour
 
         _instance.mAgo_Type = _type;
 
-        _instance.mContainer.Clear();
+        _instance.mContainer_Temp.Clear();
 
         // The file name does not depend on _type. _type only controls whether the load runs at
         // all.

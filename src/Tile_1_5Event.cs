@@ -225,6 +225,7 @@ public class csTileEvent_1_5_EndingBox : csEventObjectBase
 				string item = _info["ITEM"];
 				if(item == "item_boxkeys_2")
 				{
+					mOpenObj.SetActive(true);
 					mInfoController.SetStringData("Use_item_boxkeys_2", "Y");
 					mInfoController.AddItemCount(mItemKey, "1");
 					mInfoController.SetStringData("Get_" + mItemKey, "Y");

@@ -51,11 +51,12 @@ public class csCameraTracking : MonoBehaviour {
 
                 float tempDis = Vector2.Distance((Vector2)transform.position, (Vector2)mTargetObject.transform.position);
 
-                // Arrives within 0.1 units. The listener is cleared before it is called so that a
-                // ChangeTarget made inside the callback is kept.
+                // Arrives within 0.1 units. The move and the listener are cleared before it is called
+                // so that a ChangeTarget made inside the callback is kept.
                 if (tempDis < 0.1f)
             
                 {
+                    mIsChanging = false;
                     if(mListener != null)
                     {
                         csEventReceiver tempListner = mListener;
@@ -66,8 +67,6 @@ public class csCameraTracking : MonoBehaviour {
 
                         tempListner.Listener(tempEventTag);
                     }
-                   
-                    mIsChanging = false;
                 }
             }
             else
@@ -97,10 +96,9 @@ public class csCameraTracking : MonoBehaviour {
 
                         mListener = null;
                         mTag = string.Empty;
+                        mIsSizeChanging = false;
 
                         tempListner.Listener(tempEventTag);
-
-                        mIsSizeChanging = false;
                         return;
                     }
                 }

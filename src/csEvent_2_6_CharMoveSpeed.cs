@@ -65,9 +65,9 @@ public class csEvent_2_6_CharMoveSpeed : csEventReceiver
 						
                         mTileController.mPlayController.HideKeyPad();
 
-                        // Nothing stops this from firing again on later frames while the distance
-                        // stays at 2 or more.
+                        // The watch stops here, so the death starts once.
                         Invoke("CharDie", 0.5f);
+                        mIsUpdate = false;
                     }
                     // 몇몇가지 조건이 맞으면 터치 가능한 타일로 간주하고
                     // 기존 포지션을 현재 포지션으로 변경.

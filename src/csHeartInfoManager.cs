@@ -23,15 +23,15 @@ public class csHeartInfoManager : MonoBehaviour {
         DontDestroyOnLoad(transform.gameObject);
     }
     /// <summary>
-    /// Restores the countdown on both focus gain and focus loss. The saved value is a number of
+    /// Restores the countdown on focus gain, when one was saved. The saved value is a number of
     /// seconds left, not a timestamp.
     /// </summary>
-    private void OnApplicationFocus()
+    private void OnApplicationFocus(bool _focus)
     {
         string tempTime = csPlayerSecure.GetInstance().GetString("QuitTime");
-        if(tempTime == string.Empty)
+        if(_focus == false || tempTime == string.Empty)
         {
-            tempTime = "0";
+            return;
         }
         mCount = int.Parse(tempTime);
     }

@@ -48,7 +48,7 @@ public class csTileEvent_2_1_Recode : csEventObjectBase
 						if(lGetItem != "Y")
 						{
 							csBGMManager.PlayEffect("sound_2_42_pick_up_set_down");
-							
+							mDefaultObj.SetActive(true); mUseItemObj.SetActive(false);
 							mPlayController.ShowMessagePopup(LO.String("text_2_1_11"), this, "Not");
 							mInfoController.AddItemCount("item_2_1_magic_marble", "1");
 							mInfoController.SetStringData("Get_item_2_1_magic_marble", "Y");

@@ -411,7 +411,8 @@ public class csTileMap_5_3_Priscilla : csEventTileMapBase
 
         mDorothyObj.transform.position = mPriscilla_Ending_1_StartPos.transform.position;
 
-        // Unlike CreateSue, the input controller is not turned off here.
+        // As in CreateSue, the input controller is turned off.
+        mDorothyObj.GetComponentInChildren<csCharacterController>().enabled = false;
         navigator.mAnimator = mDorothyObj.GetComponentInChildren<Animator>();
         navigator.mPlayerController = mDorothyObj.GetComponentInChildren<csCharacterController>();
 

@@ -63,11 +63,10 @@ public class csTileMap_7_1_Priscilla : csEventTileMapBase
 			mPlayController.mPlayerCamera.GetComponent <csCameraTracking>().ChangeTarget( mPlayController.mPlayerObject, 100, this, "Not" );
 			mPlayController.SettingEnableKeyPad(true);
 			mPlayController.ShowKeyPad();
-			mPlayController.CompulsionMapMove( new Vector2(1, 3), "UP", new Vector2(5, 9) );
-            
-            // The state is set to PlayGame after the scene so the prologue does not play again
-            // when the map is loaded later.
+            // The state is set to PlayGame before the map move, so the map entered next starts in
+            // play mode and the prologue does not play again.
             mInfoController.SetStringData("CURRENT_ENDING_STATE_LEVEL", "PlayGame");
+			mPlayController.CompulsionMapMove( new Vector2(1, 3), "UP", new Vector2(5, 9) );
 		}
 		else if( _tag == "Priscilla_Ending_3" )
 		{

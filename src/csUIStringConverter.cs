@@ -15,7 +15,7 @@ public class csUIStringConverter
 	/// so editing one lamp's numbers means keeping the paired upgrade line in the entry below
 	/// consistent.
 	/// </summary>
-	public static string StringKeyMessage1 					= "Effective radius : 1 Meter\n[FFE400][After upgrade : Old lantern][-]\nEffective radius : [1DDB16]5 Meter[-]\nEffect : Probability of finding necromancy box [1DDB16]20%[-]is increased\nCost : 30 necromancy dolls";
+	public static string StringKeyMessage1 					= "Effective radius : 1 Meter\n[FFE400][After upgrade : Old lantern][-]\nEffective radius : [1DDB16]3 Meter[-]\nEffect : Probability of finding necromancy box [1DDB16]20%[-]is increased\nCost : 30 necromancy dolls";
 	public static string StringKeyMessage2 					= "Old lamp";
 	public static string StringKeyMessage3 					= "Effective radius : 3 Meter\nEffect : Probability of finding necromancy box is increased as 20%\n[FFE400][After upgrade : Old lantern][-]\nEffective radius : [1DDB16]5 Meter[-]\nEffect : Probability of finding necromancy box [1DDB16]40%[-]is increased\nCost : 60 necromancy dolls";
 	public static string StringKeyMessage4 					= "Gas lamp";

@@ -74,9 +74,9 @@ namespace Tests
 			Assert.Empty(EngineLoop.Errors);
 		}
 
-		// The 2_6 trap kills a jump of two tiles, not two steps up with a stop between them.
+		// The 2_6 trap kills a jump of two tiles, once, and not two steps up with a stop between them.
 		[Fact]
-		public void TwoStepsUpIn2_6DoNotSpringTheSpeedTrap()
+		public void TheSpeedTrapOf2_6SpringsOnceOnAJumpNotOnTwoSteps()
 		{
 			PlayConsole console = FreshStart.Console("Demian", "2_6");
 			console.Run("key DOWN");
@@ -85,6 +85,11 @@ namespace Tests
 			string screen = console.Run("key UP");
 			Assert.StartsWith("room 2_6  player (1,1) facing UP  keypad on", screen);
 			Assert.DoesNotContain("sound_5_83_dragon_scream", screen);
+
+			csCharacterController player = console.mPlay.mPlayerObject.GetComponent<csCharacterController>();
+			player.mCurrentIndex += new Vector2(0, 2);
+			player.mCurrentCharState = "DOWN";
+			Assert.Contains("sounds: sound_5_83_dragon_scream, sound_2_29_monster_eye", console.Run("wait 1"));
 		}
 	}
 }

@@ -60,6 +60,16 @@ namespace Tests
 			Assert.Equal((Now - 300).ToString(), csPlayerSecure.GetInstance().GetString("CurrentTimerFromServer"));
 		}
 
+		// The hearts run of the README: a focus with no countdown saved before keeps the one that runs.
+		[Fact]
+		public void FocusWithNothingSavedKeepsTheCountdown()
+		{
+			PlayConsole console = FreshStart.Console("Demian", "1_1");
+			console.Run("send HeartInfoManager SubHeartCount 2");
+			Assert.Contains("hearts 3  next in 499 s", console.Run("wait 100"));
+			Assert.Contains("hearts 3  next in 499 s", console.Run("app focus"));
+		}
+
 		[Fact]
 		public void ServerRefreshWhenFullStoresServerTime()
 		{

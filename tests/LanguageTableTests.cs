@@ -38,7 +38,8 @@ namespace Tests
 		}
 
 		// LO picks a table column by character type and the translation item owned, turns "\n" into a
-		// line break, and gives "" for an unknown key (tables made here, put back afterwards).
+		// line break, gives "" for an unknown key, and loads anew for another language type (tables made
+		// here, put back afterwards).
 		[Fact]
 		public void LoChoosesTheColumnByCharacterAndTranslationItem()
 		{
@@ -64,6 +65,8 @@ namespace Tests
 					Assert.Equal("pr", LO.String("k"));
 				}
 				Assert.Equal("", LO.String("no_such_key"));
+				LO.InitData(1);
+				Assert.Equal("pr", LO.String("k"));
 			}
 			finally
 			{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +87,36 @@ namespace Tests
 			Assert.Contains("text: Girl meets Boy", PlayUntil("Girl meets Boy"));
 			Assert.StartsWith("scene 0", mConsole.Run("wait 1"));
 			Assert.Empty(EngineLoop.Errors);
+		}
+
+		// A camera move or zoom that its own callback starts runs to its end and calls back in turn.
+		[Fact]
+		public void AMoveOrZoomStartedInACameraCallbackCallsBackToo()
+		{
+			mConsole = FreshStart.Console("Demian", "1_1");
+			Chain chain = mConsole.mPlay.gameObject.AddComponent<Chain>();
+			chain.mCamera = mConsole.mPlay.mPlayerCamera.GetComponent<csCameraTracking>();
+			chain.mCamera.ChangeTarget(mConsole.mPlay.mPlayerObject, 20f, chain, "move_1");
+			mConsole.Run("wait 1");
+			chain.mCamera.ChangeCameraSize(1f, 10f, chain, "size_1");
+			mConsole.Run("wait 3");
+			Assert.Equal("move_1 move_2 size_1 size_2", string.Join(" ", chain.mTags));
+		}
+
+		// Notes each callback; the first move and the first zoom each start another.
+		class Chain : csEventReceiver
+		{
+			public csCameraTracking mCamera;
+			public List<string> mTags = new List<string>();
+
+			public override void Listener(string _tag = "", Dictionary<string, string> _info = null)
+			{
+				mTags.Add(_tag);
+				if (_tag == "move_1")
+					mCamera.ChangeTarget(mCamera.mTargetObject, 20f, this, "move_2");
+				else if (_tag == "size_1")
+					mCamera.ChangeCameraSize(2f, 10f, this, "size_2");
+			}
 		}
 
 		// 7_1, Demian's ending 2: the camera pans to the spawned Demian and its arrival callback starts his walk.
