@@ -192,9 +192,7 @@ public class LO : MonoBehaviour
             string tempType = csPlayerSecure.GetInstance().GetString("CharacterType");
 			tempType = _instance.TypeCheck( tempType );
             
-            string retString=_instance.mContainer_Temp[_key][tempType];
-            
-            return retString;
+            return _instance.mContainer_Temp[_key][tempType];
         }
          return string.Empty;
     
@@ -231,8 +229,7 @@ public class LO : MonoBehaviour
 					temptype = "Demian";
 				}
 			}
-			string retString=_instance.mSysContainer_Temp[_key][temptype];
-			return retString;
+			return _instance.mSysContainer_Temp[_key][temptype];
         }
          return string.Empty;
     

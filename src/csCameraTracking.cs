@@ -49,7 +49,7 @@ public class csCameraTracking : MonoBehaviour {
                 // z stays at -10 so the camera sits in front of the scene.
                 transform.position = new Vector3(tempPos.x,tempPos.y,-10);
 
-                float tempDis = Vector2.Distance((Vector2)transform.position, (Vector2)mTargetObject.transform.position);
+                float tempDis = Vector2.Distance(transform.position, mTargetObject.transform.position);
 
                 // Arrives within 0.1 units. The move and the listener are cleared before it is called
                 // so that a ChangeTarget made inside the callback is kept.
@@ -106,8 +106,7 @@ public class csCameraTracking : MonoBehaviour {
                 
                 // An exponential approach: with deltaTime * speed equal to 0.1, each frame closes
                 // 10% of the gap.
-                float result = Mathf.Lerp(mCurrentCameraSize, mMoveToSize, Time.deltaTime * mSizeSpeed); 
-                mCurrentCameraSize = result;
+                mCurrentCameraSize = Mathf.Lerp(mCurrentCameraSize, mMoveToSize, Time.deltaTime * mSizeSpeed); 
 
                 mTargetCamera.orthographicSize = mCurrentCameraSize;
             }

@@ -37,13 +37,11 @@ public class csHeartInfoManager : MonoBehaviour {
     }
     private void OnApplicationPause()
     {
-        string tempTime = mCount.ToString();
-        csPlayerSecure.GetInstance().SetString("QuitTime",tempTime);
+        csPlayerSecure.GetInstance().SetString("QuitTime",mCount.ToString());
     }
     private void OnApplicationQuit()
     {  
-        string tempTime = mCount.ToString();
-        csPlayerSecure.GetInstance().SetString("QuitTime",tempTime);
+        csPlayerSecure.GetInstance().SetString("QuitTime",mCount.ToString());
     }
     public static csHeartInfoManager GetInstance()
     {
@@ -151,9 +149,7 @@ public class csHeartInfoManager : MonoBehaviour {
                 csPlayerSecure.GetInstance().SetString("CurrentTimerFromServer",ntempCurrentValue.ToString());           
             }
 
-            int tempCountValue2 = int.Parse(tempCount);
-
-        if(tempCountValue2 < mMaxCount)
+        if(tempCountValue < mMaxCount)
             {
                 GetInstance().AddHeartCount("1"); 
             }

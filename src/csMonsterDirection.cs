@@ -32,8 +32,8 @@ public class csMonsterDirection : MonoBehaviour
 	{
 		if( mPlayerObject != null && mIsPlaying )
 		{
-			// Casting to Vector2 drops z, so depth does not affect the contact check.
-			float distance = Vector2.Distance( (Vector2)this.gameObject.transform.position , (Vector2)mPlayerObject.transform.position );
+			// Vector2.Distance drops z, so depth does not affect the contact check.
+			float distance = Vector2.Distance( this.gameObject.transform.position , mPlayerObject.transform.position );
 			Debug.Log( "distance distance distance ---> " + distance );
 			if( distance < mDistanceOffset )
 			{

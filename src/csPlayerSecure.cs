@@ -36,8 +36,7 @@ public class csPlayerSecure
 	
 	public string GetString( string _key )
 	{
-		string temp = csEncryptedPlayerPrefs.GetString( _key );
-		return temp;
+		return csEncryptedPlayerPrefs.GetString( _key );
 	}
 	
 	

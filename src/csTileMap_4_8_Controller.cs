@@ -266,11 +266,11 @@ public class csTileMap_4_8_Controller : csEventTileMapBase {
 		
 		
 		csCharacterNav charNav = mSueObj.GetComponent<csCharacterNav> ();
-		charNav.mTileController = base.gameObject.GetComponent<csTileController> ();
+		charNav.mTileController = gameObject.GetComponent<csTileController> ();
 		charNav.mStartPosition = mStartPos;
 		mSueObj.transform.position = mStartPos.transform.position;
 		
-		((csCharacterController) mSueObj.GetComponentInChildren<csCharacterController>()).enabled = false;
+		mSueObj.GetComponentInChildren<csCharacterController>().enabled = false;
 		
 		charNav.mAnimator = mSueObj.GetComponentInChildren<Animator> ();
 		charNav.mPlayerController = mSueObj.GetComponentInChildren<csCharacterController> ();
@@ -306,7 +306,7 @@ public class csTileMap_4_8_Controller : csEventTileMapBase {
 		
 		
 		csCharacterNav charNav = mIObj.GetComponent<csCharacterNav> ();
-		charNav.mTileController = base.gameObject.GetComponent<csTileController> ();
+		charNav.mTileController = gameObject.GetComponent<csTileController> ();
 		charNav.mStartPosition = mStartPos;
 		mIObj.transform.position = mStartPos.transform.position;
 
