@@ -26,9 +26,9 @@ public class PathNode :IComparable {
 	public PathNode(GameObject _gameObject) {
 		mGameObject = _gameObject;
 		
-		csTileInfo mNodeInfoComponent = _gameObject.GetComponent<csTileInfo>();
+		csTileInfo tileInfo = _gameObject.GetComponent<csTileInfo>();
 		
-		pos = new Vector2(mNodeInfoComponent.mTileIndexX, mNodeInfoComponent.mTileIndexY);
+		pos = new Vector2(tileInfo.mTileIndexX, tileInfo.mTileIndexY);
 		mWorldPos.Set(mGameObject.transform.position.x, mGameObject.transform.position.y);
 	}
 	

@@ -14,9 +14,9 @@ public class csEmotionDestroy : MonoBehaviour {
 	/// <summary>
 	/// Destroys the object at once; _Timer is accepted but not passed to Destroy.
 	/// </summary>
-	public static void DestroyObject( GameObject Destroy_ , float _Timer = 1.0f )
+	public static void DestroyObject( GameObject _target , float _Timer = 1.0f )
 	{
-		Destroy( Destroy_ );
+		Destroy( _target );
 	}
 
 

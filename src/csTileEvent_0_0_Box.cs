@@ -22,8 +22,8 @@ public class csTileEvent_0_0_Box : csEventObjectBase
 		{
 			// An ITEMUSE call must carry _info with an "ITEM" entry. A null dictionary or a
 			// missing key throws here.
-			string itemNum = _info["ITEM"];
-			if(itemNum == "item_0_0_tutorial_box_key")
+			string itemKey = _info["ITEM"];
+			if(itemKey == "item_0_0_tutorial_box_key")
 			{
 				// The box key is used up before the popup opens. The exit key is granted only once
 				// that popup closes and calls back with "Tu_5".

@@ -19,8 +19,8 @@ public class csTileEvent_0_0_Door : csEventObjectBase
 		}
 		else if(_tag == "ITEMUSE")
 		{
-			string itemNum = _info["ITEM"];
-			if(itemNum == "item_0_0_tutorial_exit_key")
+			string itemKey = _info["ITEM"];
+			if(itemKey == "item_0_0_tutorial_exit_key")
 			{
 				// The reward and the tutorial-complete flag are written before the ending
 				// controller is started.

@@ -13,8 +13,8 @@ public class csTileEvent_1_1_Door : csEventObjectBase
 		if (_tag == "ACTION")
 		{
 			// Flags are stored as strings and only the exact value "Y" counts as set.
-			string temp = mInfoController.GetStringData("Use_item_5_2_B1_key");
-			if (temp != "Y")
+			string keyUsed = mInfoController.GetStringData("Use_item_5_2_B1_key");
+			if (keyUsed != "Y")
 			{
 				csBGMManager.PlayEffect("sound_0_19_door_lock_already");
 				mPlayController.ShowMessagePopup(LO.String("text_1_1_1"), this, "CharMSG");

@@ -21,15 +21,15 @@ public class csTileEvent_1_1_Plants : csEventObjectBase
 			if (mCharType == "Demian")
 			{
 				// Without the torch used first, Demian is only offered the deadly choice.
-				string temp = mInfoController.GetStringData("Use_item_1_3_torchlight");
-				if (temp != "Y")
+				string torchUsed = mInfoController.GetStringData("Use_item_1_3_torchlight");
+				if (torchUsed != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_1_1_11"), this, "AskDie");
 				}
 				else
 				{
-					string tempKey = mInfoController.GetStringData("Get_item_1_1_room4_key");
-					if (tempKey != "Y")
+					string keyTaken = mInfoController.GetStringData("Get_item_1_1_room4_key");
+					if (keyTaken != "Y")
 					{
 						// Recursing straight to the offer skips the torch scene when the torch was
 						// used but the key not yet taken.
@@ -43,8 +43,8 @@ public class csTileEvent_1_1_Plants : csEventObjectBase
 			}
 			else if (mCharType == "Priscilla")
 			{
-				string temp1 = mInfoController.GetStringData("Use_item_1_4_flower_seed");
-				if (temp1 != "Y")
+				string seedUsed = mInfoController.GetStringData("Use_item_1_4_flower_seed");
+				if (seedUsed != "Y")
 				{
 					mPlayController.ShowMessagePopup(LO.String("text_1_1_20"), this, "Not");
 				}
@@ -58,10 +58,10 @@ public class csTileEvent_1_1_Plants : csEventObjectBase
 		{
 			if (mCharType == "Demian")
 			{
-				List<string> temp1 = new List<string>();
-				temp1.Add(LO.SysString("sys_event_item_get"));
-				temp1.Add(LO.SysString("sys_event_nothing"));
-				mPlayController.ShowActionPopup(temp1, this, "GetDie");
+				List<string> menuList = new List<string>();
+				menuList.Add(LO.SysString("sys_event_item_get"));
+				menuList.Add(LO.SysString("sys_event_nothing"));
+				mPlayController.ShowActionPopup(menuList, this, "GetDie");
 			}
 		}
 		else if (_tag == "GetDie")
@@ -126,10 +126,10 @@ public class csTileEvent_1_1_Plants : csEventObjectBase
 		}
 		else if (_tag == "AskGet")
 		{
-			List<string> temp1 = new List<string>();
-			temp1.Add(LO.SysString("sys_event_item_get"));
-			temp1.Add(LO.SysString("sys_event_nothing"));
-			mPlayController.ShowActionPopup(temp1, this, "GetItem");
+			List<string> menuList = new List<string>();
+			menuList.Add(LO.SysString("sys_event_item_get"));
+			menuList.Add(LO.SysString("sys_event_nothing"));
+			mPlayController.ShowActionPopup(menuList, this, "GetItem");
 		}
 		else if (_tag == "GetItem")
 		{

@@ -29,9 +29,9 @@ public class csTileEvent_1_3_UpDoor : csEventObjectBase
       if (keyItem == "item_1_1_room4_key") {   
 		csBGMManager.PlayEffect("sound_0_17_door_lock_open");
         
-        var eventName = this.gameObject.GetComponent<csItemHaveEvent>();
+        var haveEvent = this.gameObject.GetComponent<csItemHaveEvent>();
         // Setting DOOR makes the object act as a passable door from now on.
-        eventName.mEventType = "DOOR";
+        haveEvent.mEventType = "DOOR";
         this.mInfoController.SubItemCount(keyItem, "1");
         this.mInfoController.SetStringData("Use_item_1_1_room4_key", "Y");
       }

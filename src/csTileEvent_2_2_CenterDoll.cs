@@ -198,29 +198,29 @@ public class csTileEvent_2_2_CenterDoll : csEventObjectBase
     }
 
 	/// <summary>
-	/// _P is the player's pick and _N is the doll's, both encoded 0, 1, 2 in the order of the three
-	/// popup entries. Sets mGameResult from the player's side. Out-of-range input returns an empty
-	/// string and leaves mGameResult unchanged.
+	/// Both picks are encoded 0, 1, 2 in the order of the three popup entries. Sets mGameResult
+	/// from the player's side. Out-of-range input returns an empty string and leaves mGameResult
+	/// unchanged.
 	/// </summary>
-	private string Game(int _P, int _N)
+	private string Game(int _playerPick, int _dollPick)
 	{
-		if(_P == 0)
+		if(_playerPick == 0)
 		{
-			if(_N == 0) { mGameResult = "D"; return "가위 VS 가위"; }
-			else if(_N == 1) { mGameResult = "L"; return "가위 VS 바위"; }
-			else if(_N == 2) { mGameResult = "V"; return "가위 VS 보"; }
+			if(_dollPick == 0) { mGameResult = "D"; return "가위 VS 가위"; }
+			else if(_dollPick == 1) { mGameResult = "L"; return "가위 VS 바위"; }
+			else if(_dollPick == 2) { mGameResult = "V"; return "가위 VS 보"; }
 		}
-		else if(_P == 1)
+		else if(_playerPick == 1)
 		{
-			if(_N == 0) { mGameResult = "V"; return "바위 VS 가위"; }
-			else if(_N == 1) { mGameResult = "D"; return "바위 VS 바위"; }
-			else if(_N == 2) { mGameResult = "L"; return "바위 VS 보"; }
+			if(_dollPick == 0) { mGameResult = "V"; return "바위 VS 가위"; }
+			else if(_dollPick == 1) { mGameResult = "D"; return "바위 VS 바위"; }
+			else if(_dollPick == 2) { mGameResult = "L"; return "바위 VS 보"; }
 		}
-		else if(_P == 2)
+		else if(_playerPick == 2)
 		{
-			if(_N == 0) { mGameResult = "L"; return "보 VS 가위"; }
-			else if(_N == 1) { mGameResult = "V"; return "보 VS 바위"; }
-			else if(_N == 2) { mGameResult = "D"; return "보 VS 보"; }
+			if(_dollPick == 0) { mGameResult = "L"; return "보 VS 가위"; }
+			else if(_dollPick == 1) { mGameResult = "V"; return "보 VS 바위"; }
+			else if(_dollPick == 2) { mGameResult = "D"; return "보 VS 보"; }
 		}
 		
 		return string.Empty;

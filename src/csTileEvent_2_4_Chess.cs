@@ -17,22 +17,21 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
         // into it.
         if (mCharType == "Demian")
         {
-            Vector4 mTemp = Vector4.zero;
             // Cell 0 spans x -1.0 to -0.75 and height 9.0 to 9.25. Each cell is 0.25 square,
             // columns step right and rows step up, so index = row * 8 + column.
-            mTemp = new Vector4(-1.0f, -0.75f, 9.25f, 9.0f);
+            Vector4 cellRect = new Vector4(-1.0f, -0.75f, 9.25f, 9.0f);
             for (int i = 0; i < 8; ++i)
             {
                 for (int j = 0; j < 8; ++j)
                 {
-                    mChessRect.Add(mTemp);
-                    mTemp.x += 0.25f;
-                    mTemp.y += 0.25f;
+                    mChessRect.Add(cellRect);
+                    cellRect.x += 0.25f;
+                    cellRect.y += 0.25f;
                 }
-                mTemp.z += 0.25f;
-                mTemp.w += 0.25f;
-                mTemp.x = -1.0f;
-                mTemp.y = -0.75f;
+                cellRect.z += 0.25f;
+                cellRect.w += 0.25f;
+                cellRect.x = -1.0f;
+                cellRect.y = -0.75f;
             }
         }
     }
@@ -47,9 +46,9 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
         }
         else if (_tag == "ITEMUSE")
         {
-            string mItem = _info["ITEM"];
+            string itemKey = _info["ITEM"];
 
-            if (mItem == "item_2_1_white_king")
+            if (itemKey == "item_2_1_white_king")
             {
                 mPlayController.HideKeyPad();
                 mInfoController.SubItemCount("item_2_1_white_king", "1");
@@ -64,14 +63,14 @@ public class csTileEvent_2_4_Chess : csEventObjectBase
         else if(_tag == "ButtonActionListener")
         {
             csBGMManager.PlayEffect("sound_2_22_chess2");
-            Touch mTouch = Input.GetTouch(0);
+            Touch touch = Input.GetTouch(0);
             mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(Input.mousePosition);
-            mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(mTouch.position);
-            Vector3 mPosition = RePosition(mMousePos, 28);
+            mMousePos = mPlayController.mUiCamera.ScreenToWorldPoint(touch.position);
+            Vector3 kingPosition = RePosition(mMousePos, 28);
             // The 0.05 lift is applied after RePosition, so it shifts only the win test, not where
             // the king is drawn.
             mMousePos = new Vector3(mMousePos.x, mMousePos.y + 0.05f, mMousePos.z);
-            mPlayController.ShowKing(mPosition);
+            mPlayController.ShowKing(kingPosition);
             // The delay lets the placed king show before the result plays.
             Invoke("CheckPosition", 1.0f);
         }

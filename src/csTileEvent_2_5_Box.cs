@@ -36,8 +36,8 @@ public class csTileEvent_2_5_Box : csEventObjectBase
             // 블랙 스톤, 레드 스톤 획득
             if (blackStone == "Y" && redStone == "Y")
             {
-                string getStateStone = mInfoController.GetStringData("Get_Map_2_5_item_2_1_magic_marble");
-                if (getStateStone == "Y")
+                string getMagicMarbleState = mInfoController.GetStringData("Get_Map_2_5_item_2_1_magic_marble");
+                if (getMagicMarbleState == "Y")
                 {
                     string state = mInfoController.GetStringData("Use_Map_2_5_item_2_1_magic_marble");
                     if (state == "Y")
@@ -115,9 +115,9 @@ public class csTileEvent_2_5_Box : csEventObjectBase
             {
                 // This reads the general marble Use flag, not the map-specific one, so the box
                 // reacts only after that flag was set elsewhere.
-                string usedMagicMarble1 = mInfoController.GetStringData("Use_item_2_1_magic_marble");
+                string usedMagicMarble = mInfoController.GetStringData("Use_item_2_1_magic_marble");
 
-                if (usedMagicMarble1 == "Y")
+                if (usedMagicMarble == "Y")
                 {
                     csBGMManager.PlayEffect("sound_2_25_close_box");
 

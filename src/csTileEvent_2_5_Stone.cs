@@ -85,10 +85,10 @@ public class csTileEvent_2_5_Stone : csEventObjectBase
     /// </summary>
     private void CheckSetStone()
     {
-        string getMapBlack = mInfoController.GetStringData("Use_Map_2_5_item_2_2_black_stone");
-        string getMapRed = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
+        string useMapBlack = mInfoController.GetStringData("Use_Map_2_5_item_2_2_black_stone");
+        string useMapRed = mInfoController.GetStringData("Use_Map_2_5_item_2_3_red_stone");
 
-        if (getMapBlack == "Y" && getMapRed == "Y")
+        if (useMapBlack == "Y" && useMapRed == "Y")
         {
             csBGMManager.PlayEffect("sound_1_53_box_open2");
         

@@ -54,10 +54,10 @@ public class csTileMap_1_1_Controller : csEventTileMapBase
         {
             csBGMManager.PlayBGM("BGM_floor_1");
 
-            string getMagicFrowerSeed = mInfoController.GetStringData ("Use_item_1_4_flower_seed");
+            string seedUsed = mInfoController.GetStringData ("Use_item_1_4_flower_seed");
             // Any value other than "Y", including an empty string for a flag never set, swaps the
             // default plants for the small ones.
-            if(getMagicFrowerSeed != "Y")
+            if(seedUsed != "Y")
             {
                 mDefaultPlantsObj.SetActive(false);
                 mSmallPlantsObj.SetActive(true);
@@ -103,8 +103,8 @@ public class csTileMap_1_1_Controller : csEventTileMapBase
     /// </summary>
     void CreateMonsterFireDoll()
     {
-        string drinkState = mInfoController.GetStringData ("Map_3_Pyramid_State");   
-        if(drinkState != "Y")
+        string pyramidState = mInfoController.GetStringData ("Map_3_Pyramid_State");   
+        if(pyramidState != "Y")
         {
             if(mCharType != "Demian")
                 return;

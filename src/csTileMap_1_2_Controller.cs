@@ -20,7 +20,7 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 	{
 		if( mCharType == "Demian" ) {
 			// 전시 유무.
-			string sAniState = mInfoController.GetStringData( "Get_item_1_2_empty_vase" );
+			string getVase = mInfoController.GetStringData( "Get_item_1_2_empty_vase" );
 			string getsword  = mInfoController.GetStringData( "Get_item_1_2_rusty_sword" );
 			string openDoor  = mInfoController.GetStringData( "Use_item_1_5_2floor_key" );
 			string createFireMonster  = mInfoController.GetStringData( "Create_Monster_FireMonster" );
@@ -33,7 +33,7 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 				Invoke("CreateMonsterFireDoll", 1.0f );
 			}
 
-			if( sAniState == "Y" ) mVaseObj.SetActive( false );		// off
+			if( getVase == "Y" ) mVaseObj.SetActive( false );		// off
 			if( getsword == "Y" ) mStatueAnim.SetTrigger("Empty"); 		// Empty
 			if( openDoor == "Y") {
 				// With the floor key used, tile 3_5 behaves as a door instead of its default
@@ -64,13 +64,13 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 				mTile_10_1_Event.mEventState = "UNLOCK";									// 문을 연다.
 			}
 
-			string sAniState = mInfoController.GetStringData( "Get_item_1_5_ugly_arm" );
-			if( sAniState == "Y" ) {
-				string sAniState_1 = mInfoController.GetStringData( "Get_item_1_6_white_rose" );
+			string getUglyArm = mInfoController.GetStringData( "Get_item_1_5_ugly_arm" );
+			if( getUglyArm == "Y" ) {
+				string getWhiteRose = mInfoController.GetStringData( "Get_item_1_6_white_rose" );
 
 				// The hurt-man sound plays only between taking the ugly arm and getting the white
 				// rose.
-				if( sAniState_1 != "Y" ) {
+				if( getWhiteRose != "Y" ) {
 					csBGMManager.PlayEffect("sound_1_17_hurt_man");
 				}
 			}
@@ -112,9 +112,9 @@ public class csTileMap_1_2_Controller : csEventTileMapBase
 				// The first talk runs once and only after the ugly arm is taken; its flag also
 				// gates the second talk.
 				if( talking1 != "Y" ) {
-					string sAniState = mInfoController.GetStringData( "Get_item_1_5_ugly_arm" );	// 앉는다.
+					string getUglyArm = mInfoController.GetStringData( "Get_item_1_5_ugly_arm" );	// 앉는다.
 					
-					if( sAniState == "Y" ) {
+					if( getUglyArm == "Y" ) {
 						mCharController.gameObject.GetComponent< csCharacterNav >().SetCharAnimState("LEFT_idle");
 						mPlayController.ShowCharacterMessagePopup( LO.SysString( "sys_event_c2" ), "ui_gameplay_priscilla2_basic", this );
 						mInfoController.SetStringData( "Pr_Map_1_2_TileEvent_1_State", "Y" );

@@ -24,10 +24,10 @@ public class csTileMap_1_2_Door : csEventObjectBase
       if (keyItem == "item_1_5_2floor_key") {
         csBGMManager.PlayEffect("sound_0_17_door_lock_open");
         
-        var eventName = this.gameObject.GetComponent<csItemHaveEvent>();
+        var haveEvent = this.gameObject.GetComponent<csItemHaveEvent>();
         // Switching the event type to DOOR is what turns this object into a passable door after
         // unlocking.
-        eventName.mEventType = "DOOR";
+        haveEvent.mEventType = "DOOR";
         this.mInfoController.SubItemCount(keyItem, "1");
         this.mInfoController.SetStringData("Use_item_1_5_2floor_key", "Y");
       }

@@ -130,13 +130,11 @@ public class csTileMap_1_3_Controller : csEventTileMapBase
 		// previous popup or move reports back.
 		if(_tag == "FollowMonster")
 		{
-            string drinkState = mInfoController.GetStringData ("Map_3_Pyramid_State");   
-            if(drinkState != "Y")
+            string pyramidState = mInfoController.GetStringData ("Map_3_Pyramid_State");   
+            if(pyramidState != "Y")
             {
-                string getMagicStone = mInfoController.GetStringData ("Get_item_0_0_magiclens");
-                // The item key read here is "Get_item_0_0_magiclens", even though the local
-                // variable is named after the magic stone.
-                if(getMagicStone != "Y")
+                string getMagicLens = mInfoController.GetStringData ("Get_item_0_0_magiclens");
+                if(getMagicLens != "Y")
                 {
                     string createFireMonster = mInfoController.GetStringData ("Create_Monster_FireMonster");        
                     if(createFireMonster == "Y")

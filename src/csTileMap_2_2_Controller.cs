@@ -115,11 +115,11 @@ public class csTileMap_2_2_Controller : csEventTileMapBase
             string tDollAnim = this.mInfoController.GetStringData("Map_2_7_Start_Anim");
             if (tDollAnim == "Y")
             {
-                string tAni = this.mInfoController.GetStringData("Map_2_2_Hide_Character");
+                string tHide = this.mInfoController.GetStringData("Map_2_2_Hide_Character");
                 // The timer sequence that ends in the chase is skipped once
                 // "Map_2_2_Hide_Character" is saved. "TimeStart" is the callback tag that starts
                 // it.
-                if (tAni != "Y")
+                if (tHide != "Y")
                 {
                     this.mPlayController.ShowCenterMessageSingle(LO.String("text_2_1_16"), this, "TimeStart", string.Empty);
                 }

@@ -26,8 +26,8 @@ public class csTileMap_2_5_Controller : csEventTileMapBase
             csBGMManager.PlayBGM("BGM_floor2_vanturus_horror_game_menu");
             // This flag comes from csPlayerSecure instead of mInfoController, so it is not part of
             // the map save data.
-            string tAni = csPlayerSecure.GetInstance().GetString("Demian_EndingBox_3");
-            if (tAni == "Y")
+            string tEndingBox = csPlayerSecure.GetInstance().GetString("Demian_EndingBox_3");
+            if (tEndingBox == "Y")
             {
                 this.mCloseEndingBox.SetActive(false);
                 this.mOpenEndingBox.SetActive(true);

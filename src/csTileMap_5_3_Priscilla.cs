@@ -190,7 +190,7 @@ public class csTileMap_5_3_Priscilla : csEventTileMapBase
         }
         else if(_tag == "Priscilla_Ending_1_14")
         {
-            List<StoryData> forms = new List<StoryData>();
+            List<StoryData> storyList = new List<StoryData>();
             StoryData story = new StoryData();
 
             story.mImageFileName = "ui_ending_im11";
@@ -199,10 +199,10 @@ public class csTileMap_5_3_Priscilla : csEventTileMapBase
             story.mMessageContainer.Add(csUIStringConverter.StringKeyMessage59 + ": " + LO.String("text_7_9_47"));
             story.mMessageContainer.Add(csUIStringConverter.StringKeyMessage58 + ": " + LO.String("text_7_9_48"));
             story.mMessageContainer.Add(csUIStringConverter.StringKeyMessage59 + ": " + LO.String("text_7_9_49"));
-            forms.Add(story);
+            storyList.Add(story);
 
 
-            mPlayController.ShowStoryPopup(forms, this, "Priscilla_Ending_1_15");
+            mPlayController.ShowStoryPopup(storyList, this, "Priscilla_Ending_1_15");
             //클리어 이미지 오픈
             csPlayerSecure.GetInstance().SetString("Album_Image_16", "Y");
         }
