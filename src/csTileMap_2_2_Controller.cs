@@ -19,8 +19,6 @@ public class csTileMap_2_2_Controller : csEventTileMapBase
     private GameObject mRatMonsterObject;
     private GameObject mDadObj;
 
-    public csTileMap_2_2_Controller() { }
-
     public override void CustomStart() 
     {
         // Only "Demian" and "Priscilla" are handled. Any other character gets no music and no room

@@ -17,8 +17,6 @@ public class csTileMap_2_3_Controller : csEventTileMapBase
 
     private GameObject mRatMonsterObject;
 
-    public csTileMap_2_3_Controller() { }
-
     public override void CustomStart()
     {
         if (this.mCharType == "Demian")

@@ -10,8 +10,6 @@ public class csTileMap_2_4_Controller : csEventTileMapBase
 
     private GameObject mRatMonsterObject;
 
-    public csTileMap_2_4_Controller() { }
-
     public override void CustomStart() 
     {
         if (this.mCharType == "Demian")

@@ -16,8 +16,6 @@ public class csTileMap_2_6_Controller : csEventTileMapBase
 
     private GameObject mRatMonsterObject;
 
-    public csTileMap_2_6_Controller() { }
-
     public override void CustomStart()
     {
         if (this.mCharType == "Demian")
